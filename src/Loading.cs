@@ -1,0 +1,49 @@
+using UnityEngine;
+public class Loading : MonoBehaviour
+{
+    /// <summary>
+    /// UILabel控件；
+    /// </summary>
+    public UILabel loadLabel;
+    /// <summary>
+    /// 控制文本闪烁；
+    /// </summary>
+    int cout = 0;
+    void OnEnable()
+    {
+        cout = 0;
+        Cut();
+    }
+    void Update()
+    {
+        if (Time.frameCount%20 == 0)
+        {
+            Cut();
+        }
+    }
+    /// <summary>
+    /// 控制闪烁方法；
+    /// </summary>
+    void Cut()
+    {
+        switch (cout)
+        {
+            case 0:
+                loadLabel.text = "Loading.";
+                cout = 1;
+                break;
+            case 1:
+                loadLabel.text = "Loading..";
+                cout = 2;
+                break;
+            case 2:
+                loadLabel.text = "Loading...";
+                cout = 3;
+                break;
+            case 3:
+                loadLabel.text = "Loading";
+                cout = 0;
+                break;
+        }
+    }
+}
