@@ -245,6 +245,7 @@ public class UIShop : MonoBehaviour {
             Global.Instance.First003 = true;
             RefreshFirst();
         }
+        DiamondBuyOver();
     }
 
     void DiamondBuyOver()

@@ -592,10 +592,10 @@ public class UITank : UnityEngine.MonoBehaviour
         showBarForATK.fillAmount = TankData.Instance.GetTankATK(_tank, curLevel) / TankData.Instance.GetTankATK(_tank, TankData.Instance.TankMaxLevel(_tank));
 
         tankName.text = TankData.Instance.TankName(_tank);
-        tankMaxLevel.text = curLevel.ToString() + "/" + TankData.Instance.TankMaxLevel(_tank).ToString();
+        this.tankMaxLevel.text = curLevel.ToString() + "/" + TankData.Instance.TankMaxLevel(_tank).ToString();
         if (curLevel.ToString() == "-1000")
         {
-            tankMaxLevel.text = "???";
+            this.tankMaxLevel.text = "???";
         }
         tankHp.text = ((int)hp).ToString();
         if (tankHp.text == "-1000")

@@ -1,0 +1,23 @@
+// Stand-in for the Unity engine: AudioSource; nothing is heard, it holds its clip and whether it plays (until the clip's length has passed, unless it loops).
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool loop;
+        float startedAt = -1f;
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (startedAt < 0f) return false;
+                return loop || clip == null || Time.time - startedAt < clip.length;
+            }
+        }
+
+        public void Play() { startedAt = Time.time; }
+        public void Stop() { startedAt = -1f; }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine: WWWForm, the fields of a POST.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class WWWForm
+    {
+        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+
+        public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+    }
+}
