@@ -99,6 +99,16 @@ namespace Host
             return go.GetComponent(type) ?? go.AddComponent(type);
         }
 
+        static FieldInfo Field(Type type, string name)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (f != null) return f;
+            }
+            return null;
+        }
+
         static GameObject[] Roots() { return Player.Roots(); }
     }
 }

@@ -4,7 +4,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public Matrix4x4 projectionMatrix;
-        internal bool projectionChanged;
 
         public static Camera main
         {

@@ -61,7 +61,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray())
-                if (go.transform.parent == null) DestroyNow(go);
+                if (go.transform.parent == null && !go.destroyed) DestroyNow(go);
             objects.Clear();
             behaviours.Clear();
             invokes.Clear();
@@ -267,7 +267,7 @@ namespace UnityEngine
         static void DestroyNow(Object obj)
         {
             GameObject go = obj as GameObject;
-            if (go == null)
+            if (ReferenceEquals(go, null))
             {
                 Component c = (Component)obj;
                 if (c is Transform) { DestroyNow(c.gameObject); return; }
