@@ -1,0 +1,184 @@
+// The Main scene's menu panels: title screen, level select, garage, prop screen, daily rewards, help, quit, account bars.
+using UnityEngine;
+
+namespace Host
+{
+    public static class MenuPanels
+    {
+        public static void Build(UIManager ui)
+        {
+            GameObject bg = MainScene.Plain("Panel_Bg", false);
+            ui.uiBgGUI = bg;
+            NoticeRoll roll = SceneKit.Add<NoticeRoll>(MainScene.Root + "Panel_Bg/Notice");
+            SceneKit.Fill(roll);
+            ui.inputBan = MainScene.Plain("Panel_InputBan", false);
+
+            UICover cover = MainScene.Panel<UICover>("Panel_Cover", false);
+            ui.coverGUI = cover.gameObject;
+            foreach (GameObject item in new[] { cover.logo, cover.music, cover.help, cover.sound, cover.startButton, cover.startButtonBg })
+                item.SetActive(false);
+            MainScene.Wire(cover.startButton, cover, "OnCoverClickGameCallback");
+            MainScene.Wire(cover.help, ui, "OnHelpButtonCallback");
+            MusicSet music = cover.music.AddComponent<MusicSet>();
+            music.audioKind = MusicSet.AudioKind.Music;
+            SceneKit.Fill(music);
+            MusicSet sound = cover.sound.AddComponent<MusicSet>();
+            sound.audioKind = MusicSet.AudioKind.Sound;
+            SceneKit.Fill(sound);
+            GameObject notice = SceneKit.Inactive(SceneKit.Child(cover.gameObject, "Panel_Notice"));
+            SceneKit.Child(notice, "Chat Area").AddComponent<UITextList>();
+            SceneKit.Child(notice, "Chat Area").AddComponent<UILabel>();
+            cover.noticeGUI = notice.AddComponent<UINotice>();
+
+            Loading loading = MainScene.Panel<Loading>("Panel_Loading", false);
+            ui.loadGUI = loading.gameObject;
+
+            GameObject account = MainScene.Plain("Panel_Account", false);
+            ui.AccountGUI = account;
+            AccountBar(ui, account, "Gold", EnumData.Account.Gold);
+            AccountBar(ui, account, "Diamond", EnumData.Account.Diamond);
+
+            BuildLevelSelect(ui);
+            BuildTank(ui);
+            BuildProp(ui);
+
+            UILogin login = MainScene.Panel<UILogin>("Panel_Login", false, "YiLingQus", 7, "backgrounds", 7, "LingQuPrompt", 7);
+            ui.loginGUI = login.gameObject;
+            login.coverGUI = ui.coverGUI;
+            SceneKit.Child(login.buttonLingQu, "Label").AddComponent<UILabel>();
+
+            UIFreeDiamond free = MainScene.Panel<UIFreeDiamond>("Panel_FreeDiamond", false);
+            ui.freeDiamondGUI = free.gameObject;
+            GameObject container = SceneKit.Child(free.gameObject, "Container");
+            SceneKit.Child(container, "ButtonBack");
+            SceneKit.Child(container, "ButtonLoginBounds");
+            SceneKit.Child(container, "ButtonLIPin");
+            Panel_Login_FreeDiamond loginFree = SceneKit.Child(container, "Panel_Login_FreeDiamond").AddComponent<Panel_Login_FreeDiamond>();
+            SceneKit.Fill(loginFree, "YiLingQus", 7, "backgrounds", 7, "LingQuPrompt", 7);
+            loginFree.coverGUI = ui.coverGUI;
+            UILiPin liPin = SceneKit.Child(container, "Panel_LIPinMa").AddComponent<UILiPin>();
+            SceneKit.Fill(liPin);
+            ui.liPinGUI = liPin.gameObject;
+
+            UIActiveness activeness = MainScene.Panel<UIActiveness>("Panel_Activeness", false, "boundsInfo", 5, "boundsLingQuInfo", 5, "boundsTiShiInfo", 5);
+            ui.activenessGUI = activeness.gameObject;
+            MainScene.Button(activeness.gameObject, "ButtonBack", activeness, "OnBackCallback");
+            UIActivenessBounds bounds = MainScene.Panel<UIActivenessBounds>("Panel_ActivenessBounds", false);
+            ui.activenessBoundsGUI = bounds.gameObject;
+            bounds.login = login;
+
+            UITiaoZhanCiShuBuZu attempts = MainScene.Panel<UITiaoZhanCiShuBuZu>("Panel_TiaoZhanCiShuBuZu", false);
+            ui.tiaoZhanCiShuBuZuGUI = attempts.gameObject;
+            attempts.levelGUI = ui.levelSelectGUI.GetComponent<UILevelSelect>();
+            ui.zhanlibuzuGUI = MainScene.Plain("Panel_ZhanLiBuZu", false);
+            UIOpenTank openTank = MainScene.Panel<UIOpenTank>("Panel_OpenTank", false, "tanks", 7);
+            ui.openTankGUI = openTank.gameObject;
+            UIRMBOpen rmbOpen = MainScene.Panel<UIRMBOpen>("Panel_RMBOpen", false);
+            rmbOpen.uiTank = ui.tankGUI.GetComponent<UITank>();
+            foreach (string fn in new[] { "OnTianQiBuy", "OnHuanYingBuy", "OnHeJinBuy" })
+                MainScene.Button(rmbOpen.gameObject, "Button" + fn.Substring(2), rmbOpen, fn);
+            UISuggestTank suggest = MainScene.Panel<UISuggestTank>("Panel_SuggestTank", false);
+            foreach (string fn in new[] { "BeBuy", "BuyCallback", "NoneBuy" })
+                MainScene.Button(suggest.gameObject, "Button" + fn, suggest, fn);
+
+            HelpUIMove help = MainScene.Panel<HelpUIMove>("Panel_Help", false);
+            ui.helpGUI = help.gameObject;
+            UIGuide guide = MainScene.Panel<UIGuide>("Panel_Guide", true);
+            foreach (GameObject arrow in new[] { guide.jiantouForSelectStart, guide.jiantouForSelectUp, guide.jiantouForTankUp, guide.jiantouForRevive, guide.jiantouForCiBaoTa, guide.jiantouForCiBaoTaBuy })
+                arrow.SetActive(false);
+
+            UIQuit quit = MainScene.Panel<UIQuit>("Panel_Quit", false);
+            ui.quitGUI = quit.gameObject;
+            MainScene.Button(quit.gameObject, "ButtonYes", quit, "OnYes");
+            MainScene.Button(quit.gameObject, "ButtonNo", quit, "OnNo");
+
+            GameObject friendly = MainScene.Plain("Panel_FriendlyPrompt", false);
+            ui.friendlyPrompt = friendly;
+            MainScene.Button(friendly, "ButtonYes", ui, "OnFriendlyPromptYesCallback");
+            ui.lightShangXian = MainScene.Plain("Panel_LightShangXian", false);
+            ui.propShangXian = MainScene.Plain("Panel_PropShangXian", false);
+            ui.accountGuideBg = MainScene.Plain("Panel_AccountGuideBg", false);
+            ui.accountGuideBgForLight = MainScene.Plain("Panel_AccountGuideBgForLight", false);
+            ui.userNameGUI = MainScene.Plain("Panel_UserName", false);
+        }
+
+        static void AccountBar(UIManager ui, GameObject account, string name, EnumData.Account kind)
+        {
+            UIAccount bar = SceneKit.Child(account, name).AddComponent<UIAccount>();
+            bar.account = kind;
+            SceneKit.Fill(bar);
+            MainScene.Button(bar.gameObject, "ButtonAdd", ui, "OnAddCallback");
+        }
+
+        static void BuildLevelSelect(UIManager ui)
+        {
+            string panel = MainScene.Root + "Panel_LevelSelect";
+            GameObject go = SceneKit.At(panel);
+            UILevelSelect select = go.AddComponent<UILevelSelect>();
+            select.up = SceneKit.At(panel + "/Container/Container_up");
+            select.down = SceneKit.At(panel + "/Container/Container_down");
+            select.left = SceneKit.At(panel + "/Container/Container_left");
+            select.right = SceneKit.At(panel + "/Container/Container_right");
+            Leave(select.down, new Vector3(0, -400, 0));
+            Leave(select.left, new Vector3(-600, 0, 0));
+            Leave(select.right, new Vector3(600, 0, 0));
+            SceneKit.At(panel + "/Container/Container_down/ButtonFreeDiamond");
+            SceneKit.At(panel + "/Container/Container_right/ButtonTank");
+            select.levelButtons = new UISprite[45];
+            for (int i = 0; i < 45; i++)
+            {
+                int atlas = i / 15 + 1;
+                string number = (i + 1).ToString("00");
+                GameObject button = SceneKit.At(panel + "/Container/Container_left/GameObject/Leve_Panel/LevelAtlas/LevelAtlas0" + atlas + "/LevelButtons/Level" + number);
+                select.levelButtons[i] = button.AddComponent<UISprite>();
+            }
+            select.level = SceneKit.At(panel + "/Container/Container_left/GameObject/Leve_Panel").AddComponent<UIPanel>();
+            SceneKit.Fill(select, "levelTag", 45);
+            MainScene.Button(select.down, "ButtonBack", select, "OnLevelSelectBackCallback");
+            MainScene.Button(select.down, "ButtonActiveness", select, "OnActivenessCallback");
+            MainScene.Button(select.down, "ButtonLiPin", select, "OnLiPinCallback");
+            MainScene.Button(select.down, "ButtonRankList", ui, "OnRankListCallback");
+            UIMove pages = SceneKit.At(panel + "/Container/Container_left/GameObject").AddComponent<UIMove>();
+            SceneKit.Fill(pages);
+            go.SetActive(false);
+            ui.levelSelectGUI = go;
+        }
+
+        static void BuildTank(UIManager ui)
+        {
+            UITank tank = MainScene.Panel<UITank>("Panel_Tank", false, "tanks", 7, "points", 7, "upFlags", 2, "upValue", 2);
+            ui.tankGUI = tank.gameObject;
+            Leave(tank.down, new Vector3(0, -400, 0));
+            Leave(tank.left, new Vector3(-600, 0, 0));
+            Leave(tank.right, new Vector3(600, 0, 0));
+            foreach (GameObject model in tank.tanks)
+            {
+                model.AddComponent<ToolsMoveTo>();
+                model.SetActive(false);
+            }
+            MainScene.Button(tank.down, "ButtonStart", tank, "OnStartGameCallback");
+            MainScene.Button(tank.down, "ButtonBack", tank, "OnTankBackCallback");
+            MainScene.Button(tank.gameObject, "ButtonGuide", tank, "OnTankGuideCallback");
+        }
+
+        static void BuildProp(UIManager ui)
+        {
+            UIProp prop = MainScene.Panel<UIProp>("Panel_Prop", false);
+            ui.propGUI = prop.gameObject;
+            SceneKit.At(MainScene.Root + "Panel_Prop/Container_down/ButtonBack");
+            Leave(prop.down, new Vector3(0, -400, 0));
+            Leave(prop.left, new Vector3(-600, 0, 0));
+            Leave(prop.right, new Vector3(600, 0, 0));
+            UILighting lighting = SceneKit.Child(prop.gameObject, "Lighting").AddComponent<UILighting>();
+            SceneKit.Fill(lighting, "stars", 5);
+            lighting.bigLighting.SetActive(false);
+            MainScene.Wire(prop.startButton.gameObject, lighting, "ExpendLighting");
+        }
+
+        // The leave animation of a container before a screen swap.
+        static void Leave(GameObject container, Vector3 offset)
+        {
+            container.AddComponent<ToolsUIDestoryAnimation>().offset = offset;
+        }
+    }
+}
