@@ -19,14 +19,17 @@ namespace Host
             SceneKit.Child(pause.gameObject, "ButtonContinue");
             SceneKit.Child(pause.gameObject, "ButtonQuit");
 
+            SceneKit.At(MainScene.Root + "Panel_Revive/uiBg").AddComponent<UIPanel>();
             UIRevive revive = MainScene.Panel<UIRevive>("Panel_Revive", false);
             ui.reviveGUI = revive.gameObject;
             SceneKit.Child(revive.gameObject, "Buy");
 
             UISay say = MainScene.Panel<UISay>("Panel_Talk", false);
             ui.talkWindow = say.gameObject;
-            MainScene.Panel<UIGameTask>("Panel_GameTask", false);
-            UIGameControlGuide controlGuide = MainScene.Panel<UIGameControlGuide>("Panel_ControlGuide", false);
+            // The task panel and the control tutorial are children of the game panel: UIManager's Awake wakes the task panel through it.
+            MainScene.Panel<UIGameTask>("Panel_GameMenu/Panel_GameTask", true);
+            UIGameControlGuide controlGuide = MainScene.Panel<UIGameControlGuide>("Panel_GameMenu/Panel_ControlGuide", false);
+            game.guideForControl = controlGuide.gameObject;
             MainScene.Button(controlGuide.gameObject, "Button", controlGuide, "OnClickCallback");
 
             UICiBaoTa ciBaoTa = MainScene.Panel<UICiBaoTa>("Panel_CiBaoTa", false);

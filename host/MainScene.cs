@@ -39,6 +39,7 @@ namespace Host
             SceneKit.Add<Android>("Android");
             PrefabManager prefabs = SceneKit.Add<PrefabManager>("PrefabManager");
             BattlePrefabs.FillPrefabManager(prefabs);
+            SceneKit.Fill(prefabs);
         }
 
         // A panel under the UI camera with its script; its empty fields get objects of their own.

@@ -148,6 +148,7 @@ namespace Host
         {
             UITank tank = MainScene.Panel<UITank>("Panel_Tank", false, "tanks", 7, "points", 7, "upFlags", 2, "upValue", 2);
             ui.tankGUI = tank.gameObject;
+            tank.gameObject.AddComponent<BoxCollider>();
             Leave(tank.down, new Vector3(0, -400, 0));
             Leave(tank.left, new Vector3(-600, 0, 0));
             Leave(tank.right, new Vector3(600, 0, 0));

@@ -1,0 +1,87 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Gift codes and the rank list, through the panels and the HTTP round trip to the server stand-in.
+    public class ServerTests : GameTest
+    {
+        const string Down = "UI Root/Camera/Panel_LevelSelect/Container/Container_down/";
+
+        static void OpenLevelSelect()
+        {
+            StopServer();   // a fresh server: its data file only
+            StartServer();
+            Load("Logo");
+            Wait(3.1f);
+            Tap("UI Root/Camera/Panel_Cover/startButton");
+            Wait(1);
+        }
+
+        [Fact]
+        public void GiftCodeGrantsOnceElseInvalidOrNeedsNetwork()
+        {
+            OpenLevelSelect();
+            Tap(Down + "ButtonFreeDiamond");
+            UILiPin liPin = Find("UI Root/Camera/Panel_FreeDiamond/Container/Panel_LIPinMa").GetComponent<UILiPin>();
+            Global g = Global.Instance;
+            int gold = g.GoldCount, diamond = g.DiamondCount, light = g.LightingCount;
+            Func<string, string> redeem = code =>
+            {
+                liPin.lipinma.value = code;
+                Tap("UI Root/Camera/Panel_FreeDiamond/Container/Panel_LIPinMa/ButtonYes");
+                Wait(0.1f);
+                return UIManager.Instance.liPinOver.activeSelf ? UICDKeyOver.Instance.prompt.text : null;
+            };
+
+            Assert.Null(redeem(""));
+            Assert.False(UIManager.Instance.liPinWin.activeSelf);
+            Assert.Equal("激活码无效。", redeem("NOSUCHCODE"));
+            StopServer();
+            Assert.Equal("领取礼包需要联网，\n请检查您的网络状态。", redeem("TANK2024"));
+            Assert.Equal(gold, g.GoldCount);
+            StartServer();
+
+            redeem("TANK2024");
+            Assert.True(UIManager.Instance.liPinWin.activeSelf);
+            Assert.Equal(new[] { gold + 5000, diamond + 100, light + 10 }, new[] { g.GoldCount, g.DiamondCount, g.LightingCount });
+            Assert.Equal(new[] { "恭喜您获得       x100", "恭喜您获得       x5000", "恭喜您获得       x10" },
+                Array.ConvertAll(UILiPinWin.Instance.nums, n => n.text));
+            Assert.Equal("激活码无效。", redeem("TANK2024"));
+            Assert.Equal(gold + 5000, g.GoldCount);
+        }
+
+        [Fact]
+        public void RankListUploadsScoreAndShowsRowsAroundListedPlayer()
+        {
+            Environment.SetEnvironmentVariable("GAME_DEVICE", "listed-device");
+            OpenLevelSelect();
+            Global.Instance.UserScore = 50000;   // listed at 41200 (8th); now 7th
+            Tap(Down + "ButtonRankList");
+            Wait(0.2f);
+            UIList list = Find("UI Root/Camera/Panel_List").GetComponent<UIList>();
+
+            Assert.False(list.loading.activeSelf);
+            Assert.Equal("2 坦克王者 86500", list.listRank[0].text + " " + list.userName[0].text + " " + list.listScore[0].text);
+            Assert.Equal("7 测试玩家 50000 Lv.1", list.listRank[5].text + " " + list.userName[5].text + " " + list.listScore[5].text + " " + list.tankLevel[5].text);
+            Assert.Equal("12 钢铁意志 18800", list.listRank[10].text + " " + list.userName[10].text + " " + list.listScore[10].text);
+            Assert.Equal("Tiao_cross_item_1", list.listBg[5].spriteName);
+            Assert.Single(list.listBg, b => b.spriteName == "Tiao_cross_item_1");
+            Assert.True(list.JinPai[0].gameObject.activeSelf && !list.JinPai[2].gameObject.activeSelf);
+
+            Tap(list.ranlList[0]);   // rank 2 drives tank 5 at level 46
+            Assert.Equal("冒险飞翼 46/50", list.tankName.text + " " + list.tankMaxLevel.text);
+            Assert.True(list.tanks[4].activeSelf && !list.tanks[0].activeSelf);
+        }
+
+        [Fact]
+        public void RankListForUnlistedDeviceOpensUserNameGui()
+        {
+            OpenLevelSelect();
+            Tap(Down + "ButtonRankList");
+            Wait(0.2f);
+            Assert.True(UIManager.Instance.userNameGUI.activeSelf);
+        }
+    }
+}
