@@ -63,16 +63,22 @@ namespace Host
             UIActiveness activeness = MainScene.Panel<UIActiveness>("Panel_Activeness", false, "boundsInfo", 5, "boundsLingQuInfo", 5, "boundsTiShiInfo", 5);
             ui.activenessGUI = activeness.gameObject;
             MainScene.Button(activeness.gameObject, "ButtonBack", activeness, "OnBackCallback");
+            MainScene.Wire(activeness.buttonLingQu, activeness, "OnLingQuCallback");
             UIActivenessBounds bounds = MainScene.Panel<UIActivenessBounds>("Panel_ActivenessBounds", false);
             ui.activenessBoundsGUI = bounds.gameObject;
             bounds.login = login;
+            MainScene.Button(bounds.gameObject, "ButtonYes", bounds, "YesCallback");
 
             UITiaoZhanCiShuBuZu attempts = MainScene.Panel<UITiaoZhanCiShuBuZu>("Panel_TiaoZhanCiShuBuZu", false);
             ui.tiaoZhanCiShuBuZuGUI = attempts.gameObject;
             attempts.levelGUI = ui.levelSelectGUI.GetComponent<UILevelSelect>();
+            MainScene.Button(attempts.gameObject, "ButtonBuy", attempts, "BuyTiaoZhanCiShu");
             ui.zhanlibuzuGUI = MainScene.Plain("Panel_ZhanLiBuZu", false);
-            UIOpenTank openTank = MainScene.Panel<UIOpenTank>("Panel_OpenTank", false, "tanks", 7);
+            UIOpenTank openTank = MainScene.Panel<UIOpenTank>("Panel_OpenTank", false, "tanks", 6);
             ui.openTankGUI = openTank.gameObject;
+            string[] models = { "TK_M1", "TK_shanmao", "KT_T90", "TK_hejin", "TK_feiji", "TK_gangtiexia" };
+            for (int i = 0; i < models.Length; i++)
+                openTank.tanks[i].name = models[i];
             UIRMBOpen rmbOpen = MainScene.Panel<UIRMBOpen>("Panel_RMBOpen", false);
             rmbOpen.uiTank = ui.tankGUI.GetComponent<UITank>();
             foreach (string fn in new[] { "OnTianQiBuy", "OnHuanYingBuy", "OnHeJinBuy" })
@@ -83,6 +89,8 @@ namespace Host
 
             HelpUIMove help = MainScene.Panel<HelpUIMove>("Panel_Help", false);
             ui.helpGUI = help.gameObject;
+            MainScene.Button(help.gameObject, "ButtonLeft", help, "OnLeft");
+            MainScene.Button(help.gameObject, "ButtonRight", help, "OnRight");
             UIGuide guide = MainScene.Panel<UIGuide>("Panel_Guide", true);
             foreach (GameObject arrow in new[] { guide.jiantouForSelectStart, guide.jiantouForSelectUp, guide.jiantouForTankUp, guide.jiantouForRevive, guide.jiantouForCiBaoTa, guide.jiantouForCiBaoTaBuy })
                 arrow.SetActive(false);
@@ -134,19 +142,27 @@ namespace Host
             }
             select.level = SceneKit.At(panel + "/Container/Container_left/GameObject/Leve_Panel").AddComponent<UIPanel>();
             SceneKit.Fill(select, "levelTag", 45);
+            // The build buttons sit on the blue (parts complete) state; the scene starts grey.
+            select.btHechengPengpengmiao.transform.parent = select.UIhechenglanse.transform;
+            select.Bthechengliebao.transform.parent = select.UIhechenglanseLiebao.transform;
+            select.UIhechenglanse.SetActive(false);
+            select.UIhechenglanseLiebao.SetActive(false);
             MainScene.Button(select.down, "ButtonBack", select, "OnLevelSelectBackCallback");
             MainScene.Button(select.down, "ButtonActiveness", select, "OnActivenessCallback");
             MainScene.Button(select.down, "ButtonLiPin", select, "OnLiPinCallback");
             MainScene.Button(select.down, "ButtonRankList", ui, "OnRankListCallback");
             UIMove pages = SceneKit.At(panel + "/Container/Container_left/GameObject").AddComponent<UIMove>();
+            pages.gameObject.AddComponent<BoxCollider>();
             SceneKit.Fill(pages);
+            MainScene.Wire(pages.buttonLeft, pages, "OnLeft");
+            MainScene.Wire(pages.buttonRight, pages, "OnRight");
             go.SetActive(false);
             ui.levelSelectGUI = go;
         }
 
         static void BuildTank(UIManager ui)
         {
-            UITank tank = MainScene.Panel<UITank>("Panel_Tank", false, "tanks", 7, "points", 7, "upFlags", 2, "upValue", 2);
+            UITank tank = MainScene.Panel<UITank>("Panel_Tank", false, "tanks", 7, "points", 7, "upFlags", 4, "upValue", 4);
             ui.tankGUI = tank.gameObject;
             tank.gameObject.AddComponent<BoxCollider>();
             Leave(tank.down, new Vector3(0, -400, 0));
@@ -157,7 +173,20 @@ namespace Host
                 model.AddComponent<ToolsMoveTo>();
                 model.SetActive(false);
             }
-            MainScene.Button(tank.down, "ButtonStart", tank, "OnStartGameCallback");
+            // The tank line: a card (pick) and a magnifier (big view) a tank, told apart by name.
+            UISprite[] cards = { tank.bgSmall01, tank.bgSmall02, tank.bgSmall03, tank.bgSmall04, tank.bgSmall05, tank.bgSmall06 };
+            GameObject[] magnifiers = { tank.ObjFangdajing01, tank.ObjFangdajing02, tank.ObjFangdajing03, tank.ObjFangdajing04, tank.ObjFangdajing05, tank.ObjFangdajing06 };
+            for (int i = 0; i < 6; i++)
+            {
+                Place(cards[i].gameObject, tank.ObjUITankLine, "bg_small0" + (i + 1));
+                Place(magnifiers[i], tank.ObjUITankLine, "btton_fangfajing0" + (i + 1));
+            }
+            foreach (GameObject popup in new[] { tank.blackBgForGuide, tank.rmbTianQi, tank.rmbHuanYing, tank.rmbHeJin, tank.ObjUIBuyFeiji, tank.ObjUIBuyHejin, tank.UIFlagmengBuZu, tank.UIZhanlibuzuBuyFeiji })
+                popup.SetActive(false);
+            foreach (Component part in new Component[] { tank.buttonBuyYuan, tank.upGradeLabel, tank.buyIco, tank.buyPrice, tank.buyPriceString })
+                Place(part.gameObject, tank.upgrade, part.name);
+            MainScene.Wire(tank.upgrade, tank, "OnBuyCallback");
+            MainScene.Wire(Place(tank.startButton, tank.down, "ButtonStart"), tank, "OnStartGameCallback");
             MainScene.Button(tank.down, "ButtonBack", tank, "OnTankBackCallback");
             MainScene.Button(tank.gameObject, "ButtonGuide", tank, "OnTankGuideCallback");
         }
@@ -173,7 +202,19 @@ namespace Host
             UILighting lighting = SceneKit.Child(prop.gameObject, "Lighting").AddComponent<UILighting>();
             SceneKit.Fill(lighting, "stars", 5);
             lighting.bigLighting.SetActive(false);
+            prop.blackBgForGuide.SetActive(false);
+            prop.blackBgForGuide01.SetActive(false);
+            LightingMove fly = lighting.bigLighting.AddComponent<LightingMove>();
+            fly.targetPoint = prop.startButton.transform;
+            SceneKit.Fill(fly);
             MainScene.Wire(prop.startButton.gameObject, lighting, "ExpendLighting");
+        }
+
+        static GameObject Place(GameObject go, GameObject parent, string name)
+        {
+            go.name = name;
+            go.transform.parent = parent.transform;
+            return go;
         }
 
         // The leave animation of a container before a screen swap.

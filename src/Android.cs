@@ -112,6 +112,11 @@ public class Android : MonoBehaviour
             {
                 _paid();
             }
+            else
+            {
+                // The callers slow time for the purchase and restore it only on success.
+                Time.timeScale = 1;
+            }
         });
     }
 }

@@ -12,7 +12,7 @@ public class UIDimondBuZu : MonoBehaviour {
 	
 	void OnEnable()
 	{ 
-		// The time slowdown set here is undone only by OnDonotBuyCallback.
+		// The time slowdown set here is undone by OnDonotBuyCallback or by an unpaid answer.
 		Time.timeScale				=	0.01f;
 		
 		//判断补足的种类              

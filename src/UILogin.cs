@@ -64,7 +64,7 @@ public class UILogin : MonoBehaviour {
 				LingQuPrompt[i].SetActive(false);
 			}
 			Instantiate (starEffect, buttonLingQu.transform.position, Quaternion.identity);
-			if (Global.Instance.LoginAmount < 6) {
+			if (Global.Instance.LoginAmount < 7) {
 				Global.Instance.LoginAmount ++;
 			}
 			NetworkConnections.UpdateLoginTime();

@@ -1293,7 +1293,7 @@ public class UITank : UnityEngine.MonoBehaviour
                 }
                 else
                 {
-                    if (-(Global.Instance.DiamondCount - TankPriceForOpen(Global.Instance.CurShowTank)) < 1000)
+                    if (-(Global.Instance.DiamondCount - TankPriceForUpgrade(Global.Instance.TankLevelForShow)) < 1000)
                     {
                         Global.Instance.GetNumforGoldOut = 1;
                     }
