@@ -13,6 +13,10 @@ namespace Host
             game.hongkuang.AddComponent<UIHongKuang>();
             SceneKit.Fill(game.hongkuang.GetComponent<UIHongKuang>());
             BattlePrefabs.BuildGamePanelControls(game.gameObject);
+            // The bomber guide (level index 4) and the tower guide's overlay (level index 3) show only when their guide starts.
+            foreach (GameObject go in new[] { game.bomberGuide, game.bomberJiantou, game.blackCiBaoTa })
+                go.SetActive(false);
+            SceneKit.Fill(game.taskPrompt.AddComponent<UIBoundTaskShow>());
 
             UIPause pause = MainScene.Panel<UIPause>("Panel_Pause", false);
             ui.pauseGUI = pause.gameObject;
@@ -37,7 +41,21 @@ namespace Host
             SceneKit.Child(ciBaoTa.gameObject, "ButtonBuild");
             MainScene.Button(ciBaoTa.gameObject, "ButtonCancel", ciBaoTa, "OnCancelCallback");
 
-            UITrueCard card = MainScene.Panel<UITrueCard>("Panel_TrueCard", false, "prizes", 12);
+            // The reward cards: three on a row, 0.6 apart; the shuffle moves them right (direction1) and left (direction2)
+            // between Card01-03Point. The prize popups, the drawn prizes and the cost marks start hidden.
+            UITrueCard card = MainScene.Panel<UITrueCard>("Panel_TrueCard", false, "prizes", 15, "prizePools01", 9, "prizePools02", 9,
+                "prizePools03", 9, "DiamondPrize", 3, "RMBPrize", 3, "GoldNum", 6, "GoldNum01", 4, "GoldNum02", 2, "GoldNum03", 3);
+            card.direction1 = Vector3.right;
+            card.direction2 = Vector3.left;
+            Transform[,] row = { { card.Card01Point, card.FirstCardPoint, card.btCard01.transform },
+                { card.Card02Point, card.SecondCardPoint, card.btCard02.transform }, { card.Card03Point, card.thirdCardPoint, card.btCard03.transform } };
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 3; j++)
+                    row[i, j].localPosition = new Vector3((i - 1) * 0.6f, 0, 0);
+            foreach (GameObject[] hidden in new[] { card.prizes, card.prizePools01, card.prizePools02, card.prizePools03, card.DiamondPrize, card.RMBPrize,
+                new[] { card.UIGetPrize, card.UIRMBPrize } })
+                foreach (GameObject go in hidden)
+                    go.SetActive(false);
             UIOver over = MainScene.Panel<UIOver>("Panel_Over", false);
             ui.overGUI = over.gameObject;
             over.UITrueCard = card.gameObject;

@@ -747,7 +747,7 @@ public class NpcAI01 : MonoBehaviour
                                     // than 4 units from the hero.
                                     if (!ATKHero || ATKHero && Vector3.Distance(ai.myTransform.position, Hero.Instance.transform.position) > 4f)
                                     {
-                                        ai.myTransform.Translate(ai.direction * ai.Speed * Time.deltaTime);
+                                        ai.myTransform.Translate(ai.direction * ai.Speed * Time.deltaTime, Space.World);
                                     }
 
                                     if (!ATKHero)

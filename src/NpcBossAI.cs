@@ -124,8 +124,8 @@ public class NpcBossAI : MonoBehaviour {
         // Healing is clamped to the bar's maximum, truncated to int.
         if (collider.CompareTag("GuangLingTaBullet")) {
             Hp = Hp + collider.gameObject.GetComponent<Tsuihikidan>().ATK;
-            if (Hp > (int)hpValue.MaxHp) {
-                Hp = (int)hpValue.MaxHp;
+            if (Hp > (int)maxHp) {
+                Hp = (int)maxHp;
             }
         }
         if (collider.CompareTag("cannon")) {

@@ -23,7 +23,7 @@ public class NpcHome : MonoBehaviour{
     }
 
     void OnTriggerEnter(Collider _other) {
-        if (_other.CompareTag("HeroBullet")) {
+        if (_other.CompareTag("HeroBullet") && Hp > 0) {
             Hp--;
         }
     }

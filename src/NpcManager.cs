@@ -252,6 +252,7 @@ public class NpcManager : MonoBehaviour {
                     if (NpcCurrentCount == 0 && NpcTotalCount == 1)
                     {
                         PrefabManager.Instance.warning.SetActive(true);
+                        Global.Instance.BossAppear = true;
                         NpcCurrentCount++;
                     }
                 }

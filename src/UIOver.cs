@@ -107,7 +107,7 @@ public class UIOver : MonoBehaviour
                 if (Global.Instance.CurCheckedLevel == Global.Instance.UnLockLevel)
                 {
                     Global.Instance.UnLockLevel++;
-                    Global.Instance.UserScore += Global.Instance.CurScores * (1 + Global.Instance.TankLevelForCheck / 100);
+                    Global.Instance.UserScore += (int)(Global.Instance.CurScores * (1 + Global.Instance.TankLevelForCheck / 100f));
                 }
 
                 Invoke("RefreshData", 0.5f);
@@ -207,7 +207,7 @@ public class UIOver : MonoBehaviour
 
     void RefreshData()
     {
-        scoreAmount = Global.Instance.CurScores * (1 + Global.Instance.TankLevelForCheck / 100);
+        scoreAmount = (int)(Global.Instance.CurScores * (1 + Global.Instance.TankLevelForCheck / 100f));
         if (Global.Instance.WishGod == EnumData.Wish.ATK5.ToString())
         {
             goldAmount = (int)(Global.Instance.CurGolds * (1f + (Global.Instance.TankLevelForCheck + 5f) / 100f));

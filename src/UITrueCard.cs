@@ -277,7 +277,7 @@ public class UITrueCard : MonoBehaviour
 		// tier 1 got index 5-8, tiers 2 and 3 are redrawn with weight 0. If only tier 2 did, tier
 		// 3 is redrawn. When every count has reached its threshold, all three tiers are redrawn
 		// with weight 0.
-		if (Global.Instance.GetCatClawFlagement < 9 || Global.Instance.GetCatCaononFlagement < 4 || Global.Instance.GetLenpardCannonFlagmentNum < 9 || Global.Instance.GetLenpardMetalFlagmentNum<4) {
+		if (Global.Instance.GetCatClawFlagement < 9 || Global.Instance.GetCatCaononFlagement < 4 || Global.Instance.GetLenpardMetalFlagmentNum < 9 || Global.Instance.GetLenpardCannonFlagmentNum<4) {
 
 						if (PrizePoolsNum01 == 5 || PrizePoolsNum01 == 6 || PrizePoolsNum01 == 7 || PrizePoolsNum01 == 8) {
 								FlagmentValus02 = 0;
@@ -590,7 +590,7 @@ public class UITrueCard : MonoBehaviour
 					// the prize is shown here, and the tier-3 table maps 0-4 to gold 30%, 40%, 50%
 					// and 30 or 50 diamonds.
 					if(CardOfTime == 3){
-						btCard03.spriteName="Card_2";
+						btCard01.spriteName="Card_2";
 						Android.Instance.BuyCard();
 						if(IsCard == 1){
 						prizePools03 [PrizePoolsNum03].SetActive(true);
@@ -628,9 +628,9 @@ public class UITrueCard : MonoBehaviour
 								    }
 	        					UIRMBPrize.SetActive(false);
 						}else{
-							btCard03.spriteName="Card_2";
+							btCard01.spriteName="Card_2";
 							CardOfTime-- ;
-							Card03Time -- ;
+							Card01Time -- ;
 						}
 					}
 			}
@@ -733,7 +733,7 @@ public class UITrueCard : MonoBehaviour
 					}
 
 					if(CardOfTime == 3){
-						btCard03.spriteName="Card_2";
+						btCard02.spriteName="Card_2";
 						Android.Instance.BuyCard();
 						if(IsCard == 1){
 						prizePools03 [PrizePoolsNum03].SetActive(true);
@@ -771,9 +771,9 @@ public class UITrueCard : MonoBehaviour
 								    }
 	        					UIRMBPrize.SetActive(false);
 						}else{
-							btCard03.spriteName="Card_2";
+							btCard02.spriteName="Card_2";
 							CardOfTime-- ;
-							Card03Time -- ;
+							Card02Time -- ;
 						}
 					}
 			}
