@@ -11,8 +11,8 @@ namespace Host
         public static readonly Vector3 HomePosition = new Vector3(0, 0, -9.5f);
         public static readonly Vector3[] SpawnPoints = { new Vector3(-9, 0, 9), new Vector3(0, 0, 9), new Vector3(9, 0, 9) };
 
-        // The base's walls: a U around Home.
-        static readonly Vector3[] Ramparts = { new Vector3(-1, 0, -9.5f), new Vector3(-1, 0, -8.5f), new Vector3(0, 0, -8.5f), new Vector3(1, 0, -8.5f), new Vector3(1, 0, -9.5f) };
+        // The base's walls: a U around Home, open to the top so that enemy fire down the middle lane reaches it.
+        static readonly Vector3[] Ramparts = { new Vector3(-1, 0, -9.5f), new Vector3(-1, 0, -8.5f), new Vector3(1, 0, -8.5f), new Vector3(1, 0, -9.5f) };
         static readonly Vector3[] Steels = { new Vector3(-5, 0, 5), new Vector3(5, 0, 5), new Vector3(-5, 0, 0), new Vector3(5, 0, 0) };
         static readonly Vector3[] Crates = { new Vector3(-2, 0, 2), new Vector3(2, 0, 2), new Vector3(-3, 0, -5), new Vector3(3, 0, -5) };
         static readonly Vector3 WaterPosition = new Vector3(7.5f, 0, 3);
