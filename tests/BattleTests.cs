@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Host;
@@ -9,25 +8,7 @@ namespace Game.Tests
 {
     public class BattleTests : GameTest
     {
-        const string Cam = "UI Root/Camera/", Game = Cam + "Panel_GameMenu/";
-
-        // Main with the saves set, then the level from UIManager's start: the talk window tapped through, the task panel's start tapped.
-        static void Play(int level, Action<Global> saves = null)
-        {
-            Load("Main");
-            Wait(1);
-            Global.Instance.CurCheckedLevel = level;
-            Global.Instance.Guide_Control = true;
-            if (saves != null) saves(Global.Instance);
-            UIManager.Instance.OnPropStartCallback();
-            for (int i = 0; i < 100 && (UIGameTask.Instance == null || !UIGameTask.Instance.startButton.activeInHierarchy); i++)
-            {
-                Wait(0.1f);
-                if (UIManager.Instance.talkWindow.activeInHierarchy) Tap(UIManager.Instance.talkWindow);
-            }
-            Tap(UIGameTask.Instance.startButton);
-            Assert.True(Global.Instance.GameingA);
-        }
+        const string Game = Ui + "Panel_GameMenu/";
 
         static void Hold(string button, float seconds)
         {
@@ -36,31 +17,24 @@ namespace Game.Tests
             UICamera.Press(Find(Game + button), false);
         }
 
-        static NpcAI[] Npcs() { return GameObject.FindGameObjectsWithTag("Npc").Select(n => n.GetComponent<NpcAI>()).ToArray(); }
-
         // The time-stop pickup holds the enemies; one is put two units ahead of the tank.
         static NpcAI EnemyAhead()
         {
-            Global.Instance.TimeStop = true;
+            G.TimeStop = true;
             NpcAI npc = Npcs()[0];
             npc.transform.position = Hero.Instance.transform.position + Hero.Instance.transform.forward * 2;
             return npc;
         }
-
-        void NoExceptions() { Assert.Equal("", string.Join("\n", Log.Where(l => l.StartsWith("Exception")))); }
 
         // Fresh save: level 1 from the prop screen's launch; the jingle, the intro pan, the talk window with the level's lines,
         // the task panel, then the control tutorial before play; the first wave comes out of the spawn points.
         [Fact]
         public void LaunchPansToTalkThenTaskThenControlTutorialBeforePlay()
         {
-            Load("Main");
-            Wait(1);
-            Tap(Cam + "Panel_Cover/startButton");
-            Wait(0.5f);
-            Tap(Cam + "Panel_LevelSelect/Container/Container_left/GameObject/Leve_Panel/LevelAtlas/LevelAtlas01/LevelButtons/Level01");
+            ToLevelSelect();
+            Tap(Level(1));
             Wait(0.4f);
-            Tap(Cam + "Panel_Prop/startButton");
+            Tap(Ui + "Panel_Prop/startButton");
             Wait(2.1f);
             Assert.Equal("Level1", Player.LoadedScene);
             Assert.True(Find("Sound_game_start").GetComponent<AudioSource>().isPlaying);
@@ -81,9 +55,9 @@ namespace Game.Tests
             Wait(1.2f);
             Tap(UIGameTask.Instance.startButton);
             Assert.True(Find(Game + "Panel_ControlGuide").activeSelf);
-            Assert.False(Global.Instance.GameingA);
+            Assert.False(G.GameingA);
             for (int i = 0; i < 6; i++) Tap(Game + "Panel_ControlGuide/Button");
-            Assert.True(Global.Instance.GameingA && Global.Instance.Guide_Control);
+            Assert.True(G.GameingA && G.Guide_Control);
             Assert.False(UIGame.Instance.guideForControl.activeSelf);
             Wait(0.5f);
             NpcAI[] npcs = Npcs();
@@ -109,9 +83,9 @@ namespace Game.Tests
             float full = npc.Hp;
             UICamera.Press(Find(Game + "ButtonFire"), true);
             Wait(0.3f);
-            Assert.Equal(full - Global.Instance.TankATKForCheck, npc.Hp);
+            Assert.Equal(full - G.TankATKForCheck, npc.Hp);
             Wait(0.25f);
-            Assert.Equal(full - Global.Instance.TankATKForCheck, npc.Hp);
+            Assert.Equal(full - G.TankATKForCheck, npc.Hp);
             Wait(0.25f);
             Assert.True(npc.Hp <= 0);
             NoExceptions();
@@ -134,7 +108,7 @@ namespace Game.Tests
                 int wave = NpcManager.NpcCurrentCount - count;
                 count += wave;
                 Assert.True(wave <= 0 || f > 60 * 6 || wave <= 3 && (wave >= 2 || count == 8) && count <= 8, "wave of " + wave);
-                if (f == 60 * 6) Global.Instance.BomberOk = true;
+                if (f == 60 * 6) G.BomberOk = true;
                 foreach (NpcAI npc in Npcs())
                 {
                     Vector3 p = npc.transform.position, step = p - (last.ContainsKey(npc) ? last[npc] : p);
@@ -164,11 +138,11 @@ namespace Game.Tests
             EnemyAhead();
             Hold("ButtonFire", 0.2f);
             Assert.Equal(2, NpcManager.NpcTotalCount);
-            Assert.Equal(24, Global.Instance.CurScores);
-            Assert.Equal(1, Global.Instance.BoundCurrentCount);
+            Assert.Equal(24, G.CurScores);
+            Assert.Equal(1, G.BoundCurrentCount);
             Assert.Equal(2, GameObject.FindGameObjectsWithTag("CoinPoint").Length);
             Hold("ButtonForward", 0.5f);
-            Assert.Equal(20, Global.Instance.CurGolds);
+            Assert.Equal(20, G.CurGolds);
             Assert.Empty(GameObject.FindGameObjectsWithTag("CoinPoint"));
             NoExceptions();
         }
@@ -180,12 +154,11 @@ namespace Game.Tests
         public void LastEnemyGoneShowsTheResultThatUnlocksScoresAndPays()
         {
             Play(0, g => { g.SetTankLevel(EnumData.HeroTank.HuiXiong, 50); g.WishGod = EnumData.Wish.GoldDouble.ToString(); g.DoubleGold = true; });
-            Global g0 = Global.Instance;
-            int gold = g0.GoldCount, lightning = g0.LightingCount;
-            g0.CurGolds = 40;
+            int gold = G.GoldCount, lightning = G.LightingCount;
+            G.CurGolds = 40;
             for (int i = 0; i < 10 && NpcManager.NpcTotalCount > 0; i++)
             {
-                g0.BomberOk = true;
+                G.BomberOk = true;
                 Wait(1);
             }
             Wait(1.8f);
@@ -193,16 +166,16 @@ namespace Game.Tests
             Wait(0.3f);
             UIOver over = UIManager.Instance.overGUI.GetComponent<UIOver>();
             Assert.True(over.gameObject.activeSelf && over.winGUI.activeSelf && !UIManager.Instance.gameGUI.activeSelf);
-            Assert.Equal(1, g0.UnLockLevel);
-            Assert.Equal(1, g0.CurrentPassNumberForCheck);
-            Assert.Equal(lightning - 1, g0.LightingCount);
-            Assert.Equal(90, g0.UserScore);
+            Assert.Equal(1, G.UnLockLevel);
+            Assert.Equal(1, G.CurrentPassNumberForCheck);
+            Assert.Equal(lightning - 1, G.LightingCount);
+            Assert.Equal(90, G.UserScore);
             Wait(2.2f);
             Assert.Equal("90", over.scoreLabel.text);
             Assert.Equal("160", over.goldLabel.text);
-            Assert.Equal(gold + 160 + 100, g0.GoldCount);
+            Assert.Equal(gold + 160 + 100, G.GoldCount);
             NoExceptions();
-            Tap(Cam + "Panel_Over/btContinueWin");
+            Tap(Ui + "Panel_Over/btContinueWin");
             Assert.True(over.UITrueCard.activeSelf);
         }
 
@@ -215,21 +188,21 @@ namespace Game.Tests
             UIRevive revive = UIManager.Instance.reviveGUI.GetComponent<UIRevive>();
             Hero.Instance.Hp = 0;
             Player.Frame();
-            Assert.True(revive.gameObject.activeSelf && revive.blackBgForGuide.activeSelf && Global.Instance.GamePause);
+            Assert.True(revive.gameObject.activeSelf && revive.blackBgForGuide.activeSelf && G.GamePause);
             Assert.Equal("免费复活", revive.reviveButton02.text);
             Wait(6);
-            Tap(Cam + "Panel_Revive/Buy");
-            Assert.False(revive.gameObject.activeSelf || Global.Instance.GamePause);
-            Assert.Equal(Global.Instance.TankHpForCheck, Hero.Instance.Hp);
-            Assert.Equal(2, Global.Instance.FreeRevive);
+            Tap(Ui + "Panel_Revive/Buy");
+            Assert.False(revive.gameObject.activeSelf || G.GamePause);
+            Assert.Equal(G.TankHpForCheck, Hero.Instance.Hp);
+            Assert.Equal(2, G.FreeRevive);
             Hero.Instance.Hp = 0;
             Wait(4.9f);
             Assert.True(revive.gameObject.activeSelf && !revive.blackBgForGuide.activeSelf);
             Wait(1.3f);
             UIOver over = UIManager.Instance.overGUI.GetComponent<UIOver>();
             Assert.True(over.gameObject.activeSelf && over.failGUI.activeSelf && !over.winGUI.activeSelf);
-            Assert.Equal(0, Global.Instance.UnLockLevel);
-            Tap(Cam + "Panel_Over/continueButton");
+            Assert.Equal(0, G.UnLockLevel);
+            Tap(Ui + "Panel_Over/continueButton");
             Player.Frame();
             Assert.True(UIManager.Instance.levelSelectGUI.activeSelf);
             Assert.Equal("null", Player.LoadedScene);
@@ -241,9 +214,10 @@ namespace Game.Tests
         public void DestroyedBaseEndsTheLevelAsALoss()
         {
             Play(0);
+            Assert.True(G.GameingA);
             Home.Instance.Hp -= 5;
             Wait(1.1f);
-            Assert.Equal(EnumData.OverKind.Fail, Global.Instance.overKind);
+            Assert.Equal(EnumData.OverKind.Fail, G.overKind);
             Assert.True(UIManager.Instance.overGUI.GetComponent<UIOver>().failGUI.activeSelf);
             NoExceptions();
         }
@@ -256,23 +230,23 @@ namespace Game.Tests
             Play(0, g => g.BuyedTieQiao = 2);
             Wait(1.5f);
             Tap(Game + "ButtonPause");
-            Assert.True(UIManager.Instance.pauseGUI.activeSelf && !UIManager.Instance.gameGUI.activeSelf && Global.Instance.GamePause);
+            Assert.True(UIManager.Instance.pauseGUI.activeSelf && !UIManager.Instance.gameGUI.activeSelf && G.GamePause);
             Assert.Equal("关卡1-1\n新兵上路", UIManager.Instance.pauseGUI.GetComponent<UIPause>().levelAbout.text);
             Vector3[] at = Npcs().Select(n => n.transform.position).ToArray();
             Wait(1);
             Assert.Equal(at, Npcs().Select(n => n.transform.position));
-            Tap(Cam + "Panel_Pause/ButtonContinue");
-            Assert.True(Global.Instance.GameingA && UIManager.Instance.gameGUI.activeSelf && !UIManager.Instance.pauseGUI.activeSelf);
+            Tap(Ui + "Panel_Pause/ButtonContinue");
+            Assert.True(G.GameingA && UIManager.Instance.gameGUI.activeSelf && !UIManager.Instance.pauseGUI.activeSelf);
             Wait(1);
             Assert.NotEqual(at, Npcs().Select(n => n.transform.position));
             Player.PressKey(KeyCode.Escape);
             Player.Frame();
             Assert.True(UIManager.Instance.pauseGUI.activeSelf);
-            Tap(Cam + "Panel_Pause/ButtonQuit");
+            Tap(Ui + "Panel_Pause/ButtonQuit");
             Player.Frame();
             Assert.Equal("null", Player.LoadedScene);
             Assert.True(UIManager.Instance.levelSelectGUI.activeSelf);
-            Assert.Equal(1, Global.Instance.BuyedTieQiao);
+            Assert.Equal(1, G.BuyedTieQiao);
             NoExceptions();
         }
 
@@ -282,15 +256,15 @@ namespace Game.Tests
         public void FiveHitsDestroyTheEnemyBaseAndCountItsBonusOnce()
         {
             Play(9);
-            Global.Instance.TimeStop = true;
+            G.TimeStop = true;
             NpcHome home = Find("NpcHome").GetComponent<NpcHome>();
             Hold("ButtonFire", 3.3f);
             Assert.Equal(1, home.Hp);
-            Assert.Equal(0, Global.Instance.BoundCurrentCount);
+            Assert.Equal(0, G.BoundCurrentCount);
             Hold("ButtonFire", 1.7f);
             Wait(1);
             Assert.Null(GameObject.Find("NpcHome"));
-            Assert.Equal(1, Global.Instance.BoundCurrentCount);
+            Assert.Equal(1, G.BoundCurrentCount);
             NoExceptions();
         }
     }

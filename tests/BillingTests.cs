@@ -7,38 +7,20 @@ namespace Game.Tests
     // Issue 6: purchases through the Android bridge, unpaid as the billing stand-in ships and paid by the test's own call.
     public class BillingTests : GameTest
     {
-        const string Ui = "UI Root/Camera/";
         const string Item = Ui + "Panel_Shop/Container/Scroll View/ item ";
-        static Global G { get { return Global.Instance; } }
 
-        static void ToLevelSelect()
-        {
-            Load("Logo");
-            Wait(3.1f);
-            Tap(Ui + "Panel_Cover/startButton");
-        }
-
-        static void ToProps()
+        void ToProps()
         {
             ToLevelSelect();
-            Tap(Ui + "Panel_LevelSelect/Container/Container_left/GameObject/Leve_Panel/LevelAtlas/LevelAtlas01/LevelButtons/Level01");
+            Tap(Level(1));
             Wait(1);
         }
 
-        static void ToTanks()
-        {
-            ToLevelSelect();
-            Tap(Ui + "Panel_LevelSelect/Container/Container_right/ButtonTank");
-            Wait(0.5f);
-        }
-
-        static void ToShop()
+        void ToShop()
         {
             ToLevelSelect();
             Tap(Ui + "Panel_Account/Gold/ButtonAdd");
         }
-
-        static bool Shown(string path) { return GameObject.Find(Ui + path) != null; }
 
         [Theory]
         [InlineData(2, 0, 70, "first02", "Panel_BuyOverForFirst")]
@@ -53,15 +35,15 @@ namespace Game.Tests
             int light = G.LightingCount;
             Tap(Item + item + "/Buy");
             Assert.Contains(Log, l => l.StartsWith("Billing: ") && l.EndsWith(" unpaid"));
-            Assert.True(G.DiamondCount == 0 && G.LightingCount == light && !Shown(panel));
-            Assert.True(badge == null || Shown("Panel_Shop/" + badge));
+            Assert.True(G.DiamondCount == 0 && G.LightingCount == light && !Shown(Ui + panel));
+            Assert.True(badge == null || Shown(Ui + "Panel_Shop/" + badge));
 
             BillingSdk.AnswerPaid = true;
             Tap(Item + item + "/Buy");
             Assert.Equal(diamonds, G.DiamondCount);
             Assert.Equal(light + lightning, G.LightingCount);
-            Assert.True(Shown(panel));
-            Assert.False(badge != null && Shown("Panel_Shop/" + badge));
+            Assert.True(Shown(Ui + panel));
+            Assert.False(badge != null && Shown(Ui + "Panel_Shop/" + badge));
             // The first 500-diamond purchase gives the HeJin tank.
             Assert.Equal(item == 3 ? 1 : 0, G.GetTankLevel(EnumData.HeroTank.HeJin));
         }
@@ -71,12 +53,12 @@ namespace Game.Tests
         {
             ToShop();
             Tap(Item + "0/Buy");
-            Assert.True(Shown("Panel_LiBao_VIP") && G.GoldCount == 0);
+            Assert.True(Shown(Ui + "Panel_LiBao_VIP") && G.GoldCount == 0);
             G.DiamondCount = 250;
             Tap(Item + "0/Buy");
-            Assert.True(G.GoldCount == 12000 && G.DiamondCount == 200 && Shown("Panel_BuyOverForFirst") && !Shown("Panel_Shop/first01"));
+            Assert.True(G.GoldCount == 12000 && G.DiamondCount == 200 && Shown(Ui + "Panel_BuyOverForFirst") && !Shown(Ui + "Panel_Shop/first01"));
             Tap(Item + "1/Buy");
-            Assert.True(G.GoldCount == 62000 && G.DiamondCount == 0 && Shown("Panel_BuyOver"));
+            Assert.True(G.GoldCount == 62000 && G.DiamondCount == 0 && Shown(Ui + "Panel_BuyOver"));
             Assert.DoesNotContain(Log, l => l.StartsWith("Billing:"));
         }
 
@@ -88,7 +70,7 @@ namespace Game.Tests
             Tap(Ui + "Panel_Prop/buttonWish");
             Tap(Ui + "Panel_LiBao_VIP/bt_close");
             Tap(Ui + "Panel_GoldBuZu/ButtonBuy");
-            Assert.True(G.GoldCount == 12000 && G.DiamondCount == 0 && Shown("Panel_BuyOverForFirst"));
+            Assert.True(G.GoldCount == 12000 && G.DiamondCount == 0 && Shown(Ui + "Panel_BuyOverForFirst"));
         }
 
         // GangTieXia costs 2680 diamonds: short by less than 1000 the prompt buys 850, else 1200 (first time +500).
@@ -97,12 +79,12 @@ namespace Game.Tests
         [InlineData(0, "Diamond1200", 1700)]
         public void DiamondPromptStartsThe850Or1200Purchase(int diamonds, string item, int paid)
         {
-            ToTanks();
+            ToGarage();
             G.DiamondCount = diamonds;
             Tap(Ui + "Panel_Tank/UIgangtiexiaBuy");
             Tap(Ui + "Panel_LiBao_VIP/bt_close");
             Assert.Contains("Billing: " + item + " unpaid", Log);
-            Assert.True(G.DiamondCount == diamonds && !Shown("Panel_DiamondBuZu") && Time.timeScale == 1);
+            Assert.True(G.DiamondCount == diamonds && !Shown(Ui + "Panel_DiamondBuZu") && Time.timeScale == 1);
 
             Tap(Ui + "Panel_Tank/UIgangtiexiaBuy");
             BillingSdk.AnswerPaid = true;
@@ -116,11 +98,11 @@ namespace Game.Tests
             ToShop();
             Tap(Item + "0/Buy");
             Tap(Ui + "Panel_LiBao_VIP/bt_lingQu");
-            Assert.True(G.GoldCount == 0 && G.DiamondCount == 0 && Shown("Panel_LiBao_VIP"));
+            Assert.True(G.GoldCount == 0 && G.DiamondCount == 0 && Shown(Ui + "Panel_LiBao_VIP"));
             BillingSdk.AnswerPaid = true;
             Tap(Ui + "Panel_LiBao_VIP/bt_lingQu");
             Assert.True(G.GoldCount == 60000 && G.DiamondCount == 1500 && G.NewLiBao_VIP);
-            Assert.True(!Shown("Panel_LiBao_VIP") && Shown("Panel_LiBaoLingQuOver"));
+            Assert.True(!Shown(Ui + "Panel_LiBao_VIP") && Shown(Ui + "Panel_LiBaoLingQuOver"));
         }
 
         [Fact]
@@ -130,15 +112,15 @@ namespace Game.Tests
             int bombers = G.Bombers, cannons = G.Cannons, tieQiao = G.BuyedTieQiao, xiongBaos = G.XiongBaos;
             Tap(Item + "6/Buy");
             Tap(Ui + "Panel_PropLiBao/buttonLingQu");
-            Assert.True(G.Bombers == bombers && G.GoldCount == 0 && !Shown("Panel_PropLiBao"));
+            Assert.True(G.Bombers == bombers && G.GoldCount == 0 && !Shown(Ui + "Panel_PropLiBao"));
             Tap(Item + "6/Buy");
             BillingSdk.AnswerPaid = true;
             Tap(Ui + "Panel_PropLiBao/buttonLingQu");
             Assert.True(G.Bombers == bombers + 20 && G.Cannons == cannons + 50 && G.BuyedTieQiao == tieQiao + 40 && G.XiongBaos == xiongBaos + 40);
             Assert.Equal(5000, G.GoldCount);
-            Assert.False(Shown("Panel_Shop/Container/Scroll View/ item 6/Buy"));
+            Assert.False(Shown(Ui + Item + "6/Buy"));
             Tap(Ui + "Panel_PropLiBaoOver/ButtonYes");
-            Assert.True(!Shown("Panel_PropLiBaoOver") && Time.timeScale == 1);
+            Assert.True(!Shown(Ui + "Panel_PropLiBaoOver") && Time.timeScale == 1);
         }
 
         [Fact]
@@ -146,25 +128,25 @@ namespace Game.Tests
         {
             ToProps();
             Tap(Ui + "Panel_Prop/buttonDoubleGold");
-            Assert.True(!G.DoubleGold && Shown("Panel_Prop/buttonDoubleGold"));
+            Assert.True(!G.DoubleGold && Shown(Ui + "Panel_Prop/buttonDoubleGold"));
             BillingSdk.AnswerPaid = true;
             Tap(Ui + "Panel_Prop/buttonDoubleGold");
-            Assert.True(G.DoubleGold && !Shown("Panel_Prop/buttonDoubleGold") && Shown("Panel_BuyOver"));
+            Assert.True(G.DoubleGold && !Shown(Ui + "Panel_Prop/buttonDoubleGold") && Shown(Ui + "Panel_BuyOver"));
         }
 
         [Fact]
         public void HeJinAndFeiJiAreGrantedOnlyWhenPaid()
         {
-            ToTanks();
+            ToGarage();
             Tap(Ui + "Panel_Tank/btBuyHejin");
             Tap(Ui + "Panel_Tank/btBuyFeiji");
             Assert.True(G.GetTankLevel(EnumData.HeroTank.HeJin) == 0 && G.GetTankLevel(EnumData.HeroTank.FeiJi) == 0);
             BillingSdk.AnswerPaid = true;
             Tap(Ui + "Panel_Tank/btBuyHejin");
-            Assert.True(G.GetTankLevel(EnumData.HeroTank.HeJin) == 1 && G.DiamondCount == 500 && Shown("Panel_Tank/UIhejinyongyou"));
+            Assert.True(G.GetTankLevel(EnumData.HeroTank.HeJin) == 1 && G.DiamondCount == 500 && Shown(Ui + "Panel_Tank/UIhejinyongyou"));
             Tap(Ui + "Panel_Tank/btBuyFeiji");
             Assert.True(G.GetTankLevel(EnumData.HeroTank.FeiJi) == 50 && G.GetTankATKLevel(EnumData.HeroTank.FeiJi) == 50);
-            Assert.True(Shown("Panel_Tank/UIfeijiyongyou") && !Shown("Panel_Tank/UIfeijiBuy"));
+            Assert.True(Shown(Ui + "Panel_Tank/UIfeijiyongyou") && !Shown(Ui + "Panel_Tank/UIfeijiBuy"));
         }
     }
 }

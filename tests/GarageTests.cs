@@ -7,47 +7,20 @@ namespace Game.Tests
     // Issue 5 jobs 6-9 and 11-13: garage, upgrades, GangTieXia, prop screen, activeness, first-run guides, help.
     public class GarageTests : GameTest
     {
-        const string Cam = "UI Root/Camera/", Tank = Cam + "Panel_Tank/", Line = Tank + "ObjUITankLine/", Prop = Cam + "Panel_Prop/";
-
-        static Global G { get { return Global.Instance; } }
+        const string Tank = Ui + "Panel_Tank/", Line = Tank + "ObjUITankLine/", Prop = Ui + "Panel_Prop/";
 
         static string Text(string path) { return Find(path).GetComponent<UILabel>().text; }
 
-        static bool Shown(string path) { return GameObject.Find(path) != null; }
-
-        // Logo, then Main: the saves can be set before the menus open.
-        static void Boot()
+        void ToProp(System.Action<Global> saves = null)
         {
-            Load("Logo");
-            Wait(2.1f);
-        }
-
-        static void ToLevelSelect()
-        {
-            Wait(1);
-            Tap(Cam + "Panel_Cover/startButton");
-        }
-
-        static void ToGarage()
-        {
-            ToLevelSelect();
-            Tap(Cam + "Panel_LevelSelect/Container/Container_right/ButtonTank");
-            Wait(0.4f);
-        }
-
-        static void ToProp()
-        {
-            ToGarage();
+            ToGarage(saves);
             Tap(Tank + "down/ButtonStart");
             Wait(0.4f);
         }
 
-        void NoExceptions() { Assert.DoesNotContain(Log, l => l.StartsWith("Exception")); }
-
         [Fact]
         public void GarageBrowsesShowsStatsPicksOwnedTankAndStarts()
         {
-            Boot();
             ToGarage();
             Assert.Equal(new[] { "灰熊坦克", "1/10", "160", "22" }, new[] { Text(Tank + "tankName"), Text(Tank + "tankMaxLevel"), Text(Tank + "tankHp"), Text(Tank + "tankAttack") });
             Tap(Line + "bg_small02");
@@ -65,7 +38,7 @@ namespace Game.Tests
             Assert.True(Shown(Tank + "UIFight02"));
             Tap(Tank + "down/ButtonStart");
             Wait(0.4f);
-            Assert.False(Shown(Cam + "Panel_Tank"));
+            Assert.False(Shown(Ui + "Panel_Tank"));
             Assert.Equal("砰砰喵", Text(Prop + "tankName"));
             NoExceptions();
         }
@@ -73,28 +46,22 @@ namespace Game.Tests
         [Fact]
         public void GarageStartChecksAttemptsThenPower()
         {
-            Boot();
-            G.UnLockLevel = 44;
-            ToGarage();
+            ToGarage(g => g.UnLockLevel = 44);
             G.SetCurrentPassNumber(44, G.MaxPassNumber(44));
             Tap(Tank + "down/ButtonStart");
-            Assert.True(Shown(Cam + "Panel_TiaoZhanCiShuBuZu"));
-            Assert.False(Shown(Cam + "Panel_ZhanLiBuZu"));
+            Assert.True(Shown(Ui + "Panel_TiaoZhanCiShuBuZu"));
+            Assert.False(Shown(Ui + "Panel_ZhanLiBuZu"));
             G.SetCurrentPassNumber(44, 0);
             Tap(Tank + "down/ButtonStart");
             Wait(0.4f);
-            Assert.True(Shown(Cam + "Panel_ZhanLiBuZu") && Shown(Cam + "Panel_Tank"));
-            Assert.False(Shown(Cam + "Panel_Prop"));
+            Assert.True(Shown(Ui + "Panel_ZhanLiBuZu") && Shown(Ui + "Panel_Tank"));
+            Assert.False(Shown(Ui + "Panel_Prop"));
         }
 
         [Fact]
         public void UpgradeTakesGoldTo19ThenDiamondsAndShortageOpensVipPack()
         {
-            Boot();
-            G.SetTankLevel(HeroTank.GangTieXia, 19);
-            G.GoldCount = 13300;
-            G.DiamondCount = 30;
-            ToGarage();
+            ToGarage(g => { g.SetTankLevel(HeroTank.GangTieXia, 19); g.GoldCount = 13300; g.DiamondCount = 30; });
             Tap(Line + "bg_small06");
             Assert.Equal("13300", Text(Tank + "upgrade/buyPrice"));
             Tap(Tank + "upgrade");
@@ -106,7 +73,7 @@ namespace Game.Tests
             Tap(Tank + "upgrade");
             Assert.Equal(21, G.GetTankLevel(HeroTank.GangTieXia));
             Assert.Equal(1, G.GetNumforGoldOut);
-            Tap(Cam + "Panel_LiBao_VIP/bt_lingQu");
+            Tap(Ui + "Panel_LiBao_VIP/bt_lingQu");
             Assert.Contains("Billing: VIP unpaid", Log);
             Assert.Equal(0, G.DiamondCount);
             NoExceptions();
@@ -115,11 +82,9 @@ namespace Game.Tests
         [Fact]
         public void GangTieXiaUnlocksFor2680Diamonds()
         {
-            Boot();
-            G.DiamondCount = 2679;
-            ToGarage();
+            ToGarage(g => g.DiamondCount = 2679);
             Tap(Tank + "UIgangtiexiaBuy");
-            Assert.True(Shown(Cam + "Panel_LiBao_VIP"));
+            Assert.True(Shown(Ui + "Panel_LiBao_VIP"));
             Assert.Equal(0, G.GetTankLevel(HeroTank.GangTieXia));
             G.DiamondCount = 2700;
             Tap(Tank + "UIgangtiexiaBuy");
@@ -132,18 +97,14 @@ namespace Game.Tests
         [Fact]
         public void PropScreenBuysWithDiamondsUpTo9999AndWishes()
         {
-            Boot();
-            G.Bombers = 9998;
-            G.DiamondCount = 22;
-            G.GoldCount = 600;
-            ToProp();
+            ToProp(g => { g.Bombers = 9998; g.DiamondCount = 22; g.GoldCount = 600; });
             foreach (string b in new[] { "buttonBomber", "buttonXiongBao", "buttonCannon", "buttonTieQiao" })
                 Tap(Prop + b);
             Assert.Equal(new[] { 9999, 4, 4, 4, 0 }, new[] { G.Bombers, G.XiongBaos, G.Cannons, G.BuyedTieQiao, G.DiamondCount });
             Assert.False(Shown(Prop + "buttonBomber"));
             Assert.Equal("9999", Text(Prop + "bomberNum"));
             Tap(Prop + "buttonCannon");
-            Assert.True(Shown(Cam + "Panel_LiBao_VIP"));
+            Assert.True(Shown(Ui + "Panel_LiBao_VIP"));
             Assert.Equal(4, G.Cannons);
             Tap(Prop + "buttonWish");
             Tap(Prop + "buttonWish");
@@ -156,12 +117,11 @@ namespace Game.Tests
         [Fact]
         public void ActivenessAddsUpAndEachRewardIsClaimedOnce()
         {
-            Boot();
+            ToLevelSelect();
             G.task01TankNumber = 30;
             G.task03LevelOverTimes = 1;
-            ToLevelSelect();
-            Tap(Cam + "Panel_LevelSelect/Container/Container_down/ButtonActiveness");
-            string a = Cam + "Panel_Activeness/";
+            Tap(Ui + "Panel_LevelSelect/Container/Container_down/ButtonActiveness");
+            string a = Ui + "Panel_Activeness/";
             Assert.Equal("今日活跃达成 10/100", Text(a + "title"));
             Assert.Equal("1/5", Text(a + "task01Times"));
             Tap(a + "buttonLingQu");
@@ -169,16 +129,16 @@ namespace Game.Tests
             G.task01TankNumber = 60;
             G.task03LevelOverTimes = 2;
             Tap(a + "ButtonBack");
-            Tap(Cam + "Panel_LevelSelect/Container/Container_down/ButtonActiveness");
+            Tap(Ui + "Panel_LevelSelect/Container/Container_down/ButtonActiveness");
             Assert.Equal("今日活跃达成 20/100", Text(a + "title"));
             Tap(a + "buttonLingQu");
-            Tap(Cam + "Panel_ActivenessBounds/ButtonYes");
+            Tap(Ui + "Panel_ActivenessBounds/ButtonYes");
             Assert.Equal(new[] { 1, 300 }, new[] { G.LingquBoundsLevel, G.GoldCount });
             Tap(a + "buttonLingQu");
             Assert.Equal(1, G.LingquBoundsLevel);
             G.CurActiveness = 100;
             Tap(a + "ButtonBack");
-            Tap(Cam + "Panel_LevelSelect/Container/Container_down/ButtonActiveness");
+            Tap(Ui + "Panel_LevelSelect/Container/Container_down/ButtonActiveness");
             for (int i = 0; i < 4; i++)
                 Tap(a + "buttonLingQu");
             Assert.Equal(new[] { 5, 800, 30, 40 }, new[] { G.LingquBoundsLevel, G.GoldCount, G.DiamondCount, G.LightingCount });
@@ -189,26 +149,21 @@ namespace Game.Tests
         [Fact]
         public void FirstRunGuidesShowOnceAndAreRemembered()
         {
-            string arrows = Cam + "Panel_Guide/";
-            Boot();
+            string arrows = Ui + "Panel_Guide/";
             ToLevelSelect();
             Assert.True(Shown(arrows + "jiantouForSelectStart"));
-            Tap(Cam + "Panel_LevelSelect/Container/Container_right/ButtonTank");
+            Tap(Ui + "Panel_LevelSelect/Container/Container_right/ButtonTank");
             Wait(0.4f);
             Assert.False(Shown(arrows + "jiantouForSelectStart"));
             Tap(Tank + "down/ButtonStart");
             Wait(0.4f);
             Assert.True(Shown(arrows + "jiantouForSelectStart"));
             Restart();
-            Boot();
-            G.UnLockLevel = 1;
-            G.GoldCount = 100;
-            ToGarage();
+            ToGarage(g => { g.UnLockLevel = 1; g.GoldCount = 100; });
             Assert.True(Shown(arrows + "jiantouForTankUp") && Shown(Tank + "blackBgForGuide"));
             Tap(Tank + "upgrade");
             Assert.False(Shown(arrows + "jiantouForTankUp") || Shown(Tank + "blackBgForGuide"));
             Restart();
-            Boot();
             ToProp();
             Assert.False(Shown(arrows + "jiantouForSelectStart") || Shown(arrows + "jiantouForTankUp") || Shown(arrows + "jiantouForSelectUp"));
             NoExceptions();
@@ -217,10 +172,9 @@ namespace Game.Tests
         [Fact]
         public void HelpOpensAndPagesWithDrags()
         {
-            Boot();
-            Wait(1);
-            Tap(Cam + "Panel_Cover/help");
-            GameObject help = Find(Cam + "Panel_Help");
+            ToTitle();
+            Tap(Ui + "Panel_Cover/help");
+            GameObject help = Find(Ui + "Panel_Help");
             foreach (float dx in new[] { -30f, -30f, 30f })
             {
                 UICamera.Press(help, true);

@@ -7,30 +7,26 @@ namespace Game.Tests
     // Gift codes and the rank list, through the panels and the HTTP round trip to the server stand-in.
     public class ServerTests : GameTest
     {
-        const string Down = "UI Root/Camera/Panel_LevelSelect/Container/Container_down/";
+        const string Down = Ui + "Panel_LevelSelect/Container/Container_down/";
 
-        static void OpenLevelSelect()
+        // A fresh server for each test: its data file only.
+        public ServerTests()
         {
-            StopServer();   // a fresh server: its data file only
+            StopServer();
             StartServer();
-            Load("Logo");
-            Wait(3.1f);
-            Tap("UI Root/Camera/Panel_Cover/startButton");
-            Wait(1);
         }
 
         [Fact]
         public void GiftCodeGrantsOnceElseInvalidOrNeedsNetwork()
         {
-            OpenLevelSelect();
+            ToLevelSelect();
             Tap(Down + "ButtonFreeDiamond");
-            UILiPin liPin = Find("UI Root/Camera/Panel_FreeDiamond/Container/Panel_LIPinMa").GetComponent<UILiPin>();
-            Global g = Global.Instance;
-            int gold = g.GoldCount, diamond = g.DiamondCount, light = g.LightingCount;
+            UILiPin liPin = Find(Ui + "Panel_FreeDiamond/Container/Panel_LIPinMa").GetComponent<UILiPin>();
+            int gold = G.GoldCount, diamond = G.DiamondCount, light = G.LightingCount;
             Func<string, string> redeem = code =>
             {
                 liPin.lipinma.value = code;
-                Tap("UI Root/Camera/Panel_FreeDiamond/Container/Panel_LIPinMa/ButtonYes");
+                Tap(Ui + "Panel_FreeDiamond/Container/Panel_LIPinMa/ButtonYes");
                 Wait(0.1f);
                 return UIManager.Instance.liPinOver.activeSelf ? UICDKeyOver.Instance.prompt.text : null;
             };
@@ -40,27 +36,27 @@ namespace Game.Tests
             Assert.Equal("激活码无效。", redeem("NOSUCHCODE"));
             StopServer();
             Assert.Equal("领取礼包需要联网，\n请检查您的网络状态。", redeem("TANK2024"));
-            Assert.Equal(gold, g.GoldCount);
+            Assert.Equal(gold, G.GoldCount);
             StartServer();
 
             redeem("TANK2024");
             Assert.True(UIManager.Instance.liPinWin.activeSelf);
-            Assert.Equal(new[] { gold + 5000, diamond + 100, light + 10 }, new[] { g.GoldCount, g.DiamondCount, g.LightingCount });
+            Assert.Equal(new[] { gold + 5000, diamond + 100, light + 10 }, new[] { G.GoldCount, G.DiamondCount, G.LightingCount });
             Assert.Equal(new[] { "恭喜您获得       x100", "恭喜您获得       x5000", "恭喜您获得       x10" },
                 Array.ConvertAll(UILiPinWin.Instance.nums, n => n.text));
             Assert.Equal("激活码无效。", redeem("TANK2024"));
-            Assert.Equal(gold + 5000, g.GoldCount);
+            Assert.Equal(gold + 5000, G.GoldCount);
         }
 
         [Fact]
         public void RankListUploadsScoreAndShowsRowsAroundListedPlayer()
         {
             Environment.SetEnvironmentVariable("GAME_DEVICE", "listed-device");
-            OpenLevelSelect();
-            Global.Instance.UserScore = 50000;   // listed at 41200 (8th); now 7th
+            ToLevelSelect();
+            G.UserScore = 50000;   // listed at 41200 (8th); now 7th
             Tap(Down + "ButtonRankList");
             Wait(0.2f);
-            UIList list = Find("UI Root/Camera/Panel_List").GetComponent<UIList>();
+            UIList list = Find(Ui + "Panel_List").GetComponent<UIList>();
 
             Assert.False(list.loading.activeSelf);
             Assert.Equal("2 坦克王者 86500", list.listRank[0].text + " " + list.userName[0].text + " " + list.listScore[0].text);
@@ -78,7 +74,7 @@ namespace Game.Tests
         [Fact]
         public void RankListForUnlistedDeviceOpensUserNameGui()
         {
-            OpenLevelSelect();
+            ToLevelSelect();
             Tap(Down + "ButtonRankList");
             Wait(0.2f);
             Assert.True(UIManager.Instance.userNameGUI.activeSelf);

@@ -9,8 +9,8 @@ namespace Game.Tests
         public void LogoHalvesBounceInThenMainLoads()
         {
             Load("Logo");
-            GameObject left = Find("UI Root/Camera/Panel_Logo/LogoImage");
-            GameObject right = Find("UI Root/Camera/Panel_Logo/LogoDorreLia");
+            GameObject left = Find(Ui + "Panel_Logo/LogoImage");
+            GameObject right = Find(Ui + "Panel_Logo/LogoDorreLia");
             Player.Frame();
             Assert.True(left.transform.localPosition.x < -1000f && right.transform.localPosition.x > 1000f);
             Wait(1.95f);

@@ -7,15 +7,7 @@ namespace Game.Tests
 {
     public class TitleTests : GameTest
     {
-        const string Cover = "UI Root/Camera/Panel_Cover/";
-
-        // Logo, then Main, then the title's reveal.
-        static void ToTitle()
-        {
-            Load("Logo");
-            Wait(2.1f);
-            Wait(1f);
-        }
+        const string Cover = Ui + "Panel_Cover/";
 
         [Fact]
         public void StartRevealsTitleThenShowsNotices()
@@ -65,13 +57,13 @@ namespace Game.Tests
             Assert.True(UIManager.Instance.uiBgGUI.activeSelf && UIManager.Instance.levelSelectGUI.activeSelf);
             // A fresh save opens the daily login over level select; going back leaves it open.
             Assert.True(UIManager.Instance.loginGUI.activeSelf);
-            Tap("UI Root/Camera/Panel_LevelSelect/Container/Container_down/ButtonBack");
+            Tap(Ui + "Panel_LevelSelect/Container/Container_down/ButtonBack");
             Wait(0.8f);
             Tap(Cover + "startButton");
             Assert.True(UIManager.Instance.coverGUI.activeSelf);
             Assert.False(UIManager.Instance.levelSelectGUI.activeSelf);
-            Tap("UI Root/Camera/Panel_Login/buttonLingQu");
-            Tap("UI Root/Camera/Panel_Login/buttonLingQu");
+            Tap(Ui + "Panel_Login/buttonLingQu");
+            Tap(Ui + "Panel_Login/buttonLingQu");
             Wait(0.6f);
             Assert.False(UIManager.Instance.loginGUI.activeSelf);
             Tap(Cover + "startButton");
@@ -87,17 +79,17 @@ namespace Game.Tests
             Assert.True(bgm.isPlaying);
             Assert.Equal("button_setting_up", musicBg.spriteName);
             Tap(Cover + "music");
-            Assert.False(Global.Instance.Music || bgm.isPlaying);
+            Assert.False(G.Music || bgm.isPlaying);
             Assert.Equal("button_setting_down", musicBg.spriteName);
             Tap(Cover + "sound");
-            Assert.False(Global.Instance.Sound);
+            Assert.False(G.Sound);
             Assert.Equal("button1_setting_down", Find(Cover + "sound").GetComponent<MusicSet>().bg.spriteName);
             // Off stays off on the next start.
             Restart();
             ToTitle();
             Assert.False(AudioManager.Instance.GetComponent<AudioSource>().isPlaying);
             Tap(Cover + "music");
-            Assert.True(Global.Instance.Music && AudioManager.Instance.GetComponent<AudioSource>().isPlaying);
+            Assert.True(G.Music && AudioManager.Instance.GetComponent<AudioSource>().isPlaying);
             Assert.Equal("button_setting_up", Find(Cover + "music").GetComponent<MusicSet>().bg.spriteName);
         }
 
@@ -114,11 +106,11 @@ namespace Game.Tests
             // No line of the game opens the quit panel; it is opened here as the scene would.
             UIManager.Instance.quitGUI.SetActive(true);
             Assert.Equal(0f, Time.timeScale);
-            Tap("UI Root/Camera/Panel_Quit/ButtonNo");
+            Tap(Ui + "Panel_Quit/ButtonNo");
             Assert.False(UIManager.Instance.quitGUI.activeSelf || Player.QuitRequested);
             Assert.Equal(1f, Time.timeScale);
             UIManager.Instance.quitGUI.SetActive(true);
-            Tap("UI Root/Camera/Panel_Quit/ButtonYes");
+            Tap(Ui + "Panel_Quit/ButtonYes");
             Assert.True(Player.QuitRequested);
         }
 
@@ -127,16 +119,16 @@ namespace Game.Tests
         {
             ToTitle();
             Assert.False(UIManager.Instance.AccountGUI.activeSelf);
-            Global.Instance.GoldCount = 300;
+            G.GoldCount = 300;
             Tap(Cover + "startButton");
             Player.Frame();
-            Assert.Equal("300", Find("UI Root/Camera/Panel_Account/Gold/accountValue").GetComponent<UILabel>().text);
-            Assert.Equal("0", Find("UI Root/Camera/Panel_Account/Diamond/accountValue").GetComponent<UILabel>().text);
-            Global.Instance.DiamondCount += 45;
-            Global.Instance.GoldCount -= 100;
+            Assert.Equal("300", Find(Ui + "Panel_Account/Gold/accountValue").GetComponent<UILabel>().text);
+            Assert.Equal("0", Find(Ui + "Panel_Account/Diamond/accountValue").GetComponent<UILabel>().text);
+            G.DiamondCount += 45;
+            G.GoldCount -= 100;
             Player.Frame();
-            Assert.Equal("200", Find("UI Root/Camera/Panel_Account/Gold/accountValue").GetComponent<UILabel>().text);
-            Assert.Equal("45", Find("UI Root/Camera/Panel_Account/Diamond/accountValue").GetComponent<UILabel>().text);
+            Assert.Equal("200", Find(Ui + "Panel_Account/Gold/accountValue").GetComponent<UILabel>().text);
+            Assert.Equal("45", Find(Ui + "Panel_Account/Diamond/accountValue").GetComponent<UILabel>().text);
         }
     }
 }
