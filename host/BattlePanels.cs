@@ -59,6 +59,7 @@ namespace Host
             UIOver over = MainScene.Panel<UIOver>("Panel_Over", false);
             ui.overGUI = over.gameObject;
             over.UITrueCard = card.gameObject;
+            SceneKit.Fill(SceneKit.Child(over.gameObject, "JianTou").AddComponent<OverJianTou>(), "jiantou", 3);
             MainScene.Wire(over.continueButton, over, "OnOverContinueCallback");
         }
     }

@@ -189,6 +189,7 @@ namespace Host
             MainScene.Wire(Place(tank.startButton, tank.down, "ButtonStart"), tank, "OnStartGameCallback");
             MainScene.Button(tank.down, "ButtonBack", tank, "OnTankBackCallback");
             MainScene.Button(tank.gameObject, "ButtonGuide", tank, "OnTankGuideCallback");
+            tank.ObjUITankShow.AddComponent<UITankShow>();
         }
 
         static void BuildProp(UIManager ui)
