@@ -46,15 +46,6 @@ namespace Host
             return go;
         }
 
-        public static void Set(object target, string field, object value)
-        {
-            FieldInfo f = Field(target.GetType(), field);
-            if (f == null) throw new ArgumentException(target.GetType().Name + " has no field " + field);
-            f.SetValue(target, value);
-        }
-
-        public static object Get(object target, string field) { return Field(target.GetType(), field).GetValue(target); }
-
         // Every serialized field left empty gets an object of its own under the component, named after the field,
         // as the scene file would hold one: GameObject, Transform and NGUI widget fields a child, clips, textures
         // and materials a blank asset. Arrays get `size` elements where the table names a size.
@@ -97,16 +88,6 @@ namespace Host
             if (type == typeof(GameObject)) return go;
             if (type == typeof(Transform)) return go.transform;
             return go.GetComponent(type) ?? go.AddComponent(type);
-        }
-
-        static FieldInfo Field(Type type, string name)
-        {
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) return f;
-            }
-            return null;
         }
 
         static GameObject[] Roots() { return Player.Roots(); }

@@ -4,28 +4,15 @@ using UnityEngine;
 
 public class UITextList : MonoBehaviour
 {
-    /// <summary>
-    /// Label that shows the list; when not set, the UILabel on this object, if any.
-    /// </summary>
-    public UILabel textLabel;
-
     private List<string> mLines = new List<string>();
 
     /// <summary>
-    /// Every paragraph added, oldest first.
-    /// </summary>
-    public IList<string> lines
-    {
-        get { return mLines.AsReadOnly(); }
-    }
-
-    /// <summary>
-    /// Appends a paragraph and shows the whole list, one paragraph a line, in the label.
+    /// Appends a paragraph and shows the whole list, one paragraph a line, in the UILabel on this object.
     /// </summary>
     public void Add(string text)
     {
         mLines.Add(text ?? string.Empty);
-        UILabel label = textLabel != null ? textLabel : GetComponent<UILabel>();
+        UILabel label = GetComponent<UILabel>();
         if (label != null)
         {
             label.text = string.Join("\n", mLines);

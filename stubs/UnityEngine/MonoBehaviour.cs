@@ -29,7 +29,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { Player.StopCoroutines(this, methodName); }
-        public void StopAllCoroutines() { Player.StopCoroutines(this, null); }
 
         public static void print(object message) { Debug.Log(message); }
     }
