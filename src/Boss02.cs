@@ -4,7 +4,8 @@ using UnityEngine;
 /// Drives the big boss through NpcBossAI (added by its SetAIData). It moves along its direction at
 /// its Speed, NpcBossAI's rays turning it at walls; lined up with the tank it turns to face it and
 /// holds (effectMiaoZhun). It fires its two bullet slots in turn every Boss02FireCd, twice as fast
-/// below half Hp (effectKuangBao). It stops on GamePause and TimeStop.
+/// below half Hp (effectKuangBao). It stops on GamePause and TimeStop. A bomber strike (Global.BomberBoss)
+/// takes a fifth of its maxHp; one made before it came onto the field doesn't reach it.
 /// </summary>
 public class Boss02 : MonoBehaviour
 {
@@ -16,10 +17,16 @@ public class Boss02 : MonoBehaviour
     {
         ai = gameObject.GetComponent<NpcBossAI>();
         ai.RandomDirction();
+        Global.Instance.BomberBoss = false;
     }
 
     void Update()
     {
+        if (Global.Instance.BomberBoss)
+        {
+            Global.Instance.BomberBoss = false;
+            ai.Hp -= ai.maxHp * 0.2f;
+        }
         if (Global.Instance.GamePause || Global.Instance.TimeStop || ai.moveStop)
         {
             return;

@@ -139,6 +139,18 @@ namespace Game.Tests
             Wait(2f);
             Key("ButtonBomber");
             Assert.True(UIManager.Instance.propLiBao.activeSelf);
+
+            // The big boss, driven by Boss02, takes a fifth too; a strike made before it came doesn't reach it.
+            Play(29, g => g.Bombers = 2);
+            Wait(1f);
+            Key("ButtonBomber");
+            Wait(4f);
+            ClearToBoss();
+            NpcBossAI bigBoss = GameObject.FindGameObjectWithTag("Boss").GetComponent<NpcBossAI>();
+            Key("ButtonBomber");
+            Wait(2.2f);
+            Assert.Equal(0, G.Bombers);
+            Assert.Equal(bigBoss.maxHp * 0.8f, bigBoss.Hp, 1);
             NoExceptions();
         }
 
