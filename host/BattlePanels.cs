@@ -17,6 +17,8 @@ namespace Host
             foreach (GameObject go in new[] { game.bomberGuide, game.bomberJiantou, game.blackCiBaoTa })
                 go.SetActive(false);
             SceneKit.Fill(game.taskPrompt.AddComponent<UIBoundTaskShow>());
+            foreach (GameObject prompt in new[] { game.promptHpBack, game.promptTimeStop, game.promptXunZhang, game.promptTieQiao, game.promptBaoHuZhao, game.promptBoundTask })
+                prompt.AddComponent<PromptHide>();
 
             UIPause pause = MainScene.Panel<UIPause>("Panel_Pause", false);
             ui.pauseGUI = pause.gameObject;
@@ -26,6 +28,7 @@ namespace Host
             SceneKit.At(MainScene.Root + "Panel_Revive/uiBg").AddComponent<UIPanel>();
             UIRevive revive = MainScene.Panel<UIRevive>("Panel_Revive", false);
             ui.reviveGUI = revive.gameObject;
+            revive.blackBgForGuide.SetActive(false);
             SceneKit.Child(revive.gameObject, "Buy");
 
             UISay say = MainScene.Panel<UISay>("Panel_Talk", false);
@@ -59,6 +62,8 @@ namespace Host
             UIOver over = MainScene.Panel<UIOver>("Panel_Over", false);
             ui.overGUI = over.gameObject;
             over.UITrueCard = card.gameObject;
+            over.UIoverlayer = over.gameObject;
+            card.UITrueCardLayer = card.gameObject;
             SceneKit.Fill(SceneKit.Child(over.gameObject, "JianTou").AddComponent<OverJianTou>(), "jiantou", 3);
             MainScene.Wire(over.continueButton, over, "OnOverContinueCallback");
         }

@@ -31,9 +31,10 @@ namespace Host
             SceneKit.Fill(net);
             SceneKit.Add<UMMananger>("UMMananger");
             GameObject audio = SceneKit.At("AudioManager");
-            audio.AddComponent<AudioSource>();
+            AudioSource music = audio.AddComponent<AudioSource>();
             AudioManager am = audio.AddComponent<AudioManager>();
             am.clipBgMenu = new AudioClip("bg_menu", 60f);
+            music.clip = am.clipBgMenu;
             am.clipGame = new AudioClip("bg_game", 60f);
             am.clipGameStart = new AudioClip("game_start", 2f);
             SceneKit.Add<Android>("Android");
@@ -71,6 +72,15 @@ namespace Host
             m.target = target.gameObject;
             m.functionName = functionName;
             return button;
+        }
+
+        // The close button that the scene gave a panel that no script closes: a tap switches the panel off.
+        public static GameObject CloseButton(GameObject panel)
+        {
+            UIButtonActivate close = SceneKit.Child(panel, "ButtonClose").AddComponent<UIButtonActivate>();
+            close.target = panel;
+            close.state = false;
+            return close.gameObject;
         }
 
         public static UILabel Label(GameObject parent, string name, string text)

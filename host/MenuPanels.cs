@@ -58,7 +58,7 @@ namespace Host
             loginFree.coverGUI = ui.coverGUI;
             UILiPin liPin = SceneKit.Child(container, "Panel_LIPinMa").AddComponent<UILiPin>();
             SceneKit.Fill(liPin);
-            ui.liPinGUI = liPin.gameObject;
+            MainScene.Button(liPin.gameObject, "ButtonYes", liPin, "OnYesCallback");
 
             UIActiveness activeness = MainScene.Panel<UIActiveness>("Panel_Activeness", false, "boundsInfo", 5, "boundsLingQuInfo", 5, "boundsTiShiInfo", 5);
             ui.activenessGUI = activeness.gameObject;
@@ -73,12 +73,15 @@ namespace Host
             ui.tiaoZhanCiShuBuZuGUI = attempts.gameObject;
             attempts.levelGUI = ui.levelSelectGUI.GetComponent<UILevelSelect>();
             MainScene.Button(attempts.gameObject, "ButtonBuy", attempts, "BuyTiaoZhanCiShu");
+            MainScene.CloseButton(attempts.gameObject);
             ui.zhanlibuzuGUI = MainScene.Plain("Panel_ZhanLiBuZu", false);
+            MainScene.CloseButton(ui.zhanlibuzuGUI);
             UIOpenTank openTank = MainScene.Panel<UIOpenTank>("Panel_OpenTank", false, "tanks", 6);
             ui.openTankGUI = openTank.gameObject;
             string[] models = { "TK_M1", "TK_shanmao", "KT_T90", "TK_hejin", "TK_feiji", "TK_gangtiexia" };
             for (int i = 0; i < models.Length; i++)
                 openTank.tanks[i].name = models[i];
+            MainScene.CloseButton(openTank.gameObject);
             UIRMBOpen rmbOpen = MainScene.Panel<UIRMBOpen>("Panel_RMBOpen", false);
             rmbOpen.uiTank = ui.tankGUI.GetComponent<UITank>();
             foreach (string fn in new[] { "OnTianQiBuy", "OnHuanYingBuy", "OnHeJinBuy" })
@@ -91,6 +94,7 @@ namespace Host
             ui.helpGUI = help.gameObject;
             MainScene.Button(help.gameObject, "ButtonLeft", help, "OnLeft");
             MainScene.Button(help.gameObject, "ButtonRight", help, "OnRight");
+            MainScene.CloseButton(help.gameObject);
             UIGuide guide = MainScene.Panel<UIGuide>("Panel_Guide", true);
             foreach (GameObject arrow in new[] { guide.jiantouForSelectStart, guide.jiantouForSelectUp, guide.jiantouForTankUp, guide.jiantouForRevive, guide.jiantouForCiBaoTa, guide.jiantouForCiBaoTaBuy })
                 arrow.SetActive(false);
@@ -104,6 +108,7 @@ namespace Host
             ui.friendlyPrompt = friendly;
             MainScene.Button(friendly, "ButtonYes", ui, "OnFriendlyPromptYesCallback");
             ui.lightShangXian = MainScene.Plain("Panel_LightShangXian", false);
+            MainScene.CloseButton(ui.lightShangXian);
             ui.propShangXian = MainScene.Plain("Panel_PropShangXian", false);
             ui.accountGuideBg = MainScene.Plain("Panel_AccountGuideBg", false);
             ui.accountGuideBgForLight = MainScene.Plain("Panel_AccountGuideBgForLight", false);

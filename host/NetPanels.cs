@@ -7,10 +7,15 @@ namespace Host
     {
         public static void Build(UIManager ui)
         {
-            UILiPin liPin = ui.liPinGUI.GetComponent<UILiPin>();
+            // Level select's gift-code panel; the free-diamond panel holds one of its own.
+            UILiPin liPin = MainScene.Panel<UILiPin>("Panel_LiPin", false);
+            ui.liPinGUI = liPin.gameObject;
             MainScene.Button(liPin.gameObject, "ButtonYes", liPin, "OnYesCallback");
+            MainScene.CloseButton(liPin.gameObject);
             ui.liPinOver = MainScene.Panel<UICDKeyOver>("Panel_LiPinOver", false).gameObject;
+            MainScene.CloseButton(ui.liPinOver);
             ui.liPinWin = MainScene.Panel<UILiPinWin>("Panel_LiPinWin", false, "Icos", 3, "nums", 3).gameObject;
+            MainScene.CloseButton(ui.liPinWin);
 
             UIList list = MainScene.Panel<UIList>("Panel_List", false,
                 "ranlList", 11, "listRank", 11, "listScore", 11, "userName", 11, "tankIco", 11, "tankLevel", 11,

@@ -1,5 +1,5 @@
 // The start: plays the host's part of the Unity player. Registers the scenes, starts the game server stand-in,
-// loads "Logo", runs frames and takes commands from standard input (wait, tap, press, release, key).
+// loads "Logo", runs frames and takes commands from standard input (wait, tap, press, release, key, type, drag).
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -47,6 +47,26 @@ namespace Host
                     return true;
                 case "key":
                     Player.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg));
+                    Player.Frame();
+                    return true;
+                case "type":
+                case "drag":
+                    // The path, then the text typed into its field, or the dx and dy of a swipe on it.
+                    string[] words = arg.Split(' ');
+                    int count = verb == "type" ? 1 : 2;
+                    if (words.Length <= count) return false;
+                    GameObject go = GameObject.Find(string.Join(" ", words, 0, words.Length - count));
+                    if (verb == "type")
+                    {
+                        if (go != null && go.GetComponent<UIInput>() != null) go.GetComponent<UIInput>().value = words[words.Length - 1];
+                        else Console.WriteLine("no text field there");
+                    }
+                    else
+                    {
+                        UICamera.Press(go, true);
+                        UICamera.Drag(go, new Vector2(float.Parse(words[words.Length - 2], CultureInfo.InvariantCulture), float.Parse(words[words.Length - 1], CultureInfo.InvariantCulture)));
+                        UICamera.Press(go, false);
+                    }
                     Player.Frame();
                     return true;
             }

@@ -22,6 +22,7 @@ namespace Host
             UIGoldBuZu goldBuZu = MainScene.Panel<UIGoldBuZu>("Panel_GoldBuZu", false);
             ui.goldBuZu = goldBuZu.gameObject;
             MainScene.Button(goldBuZu.gameObject, "ButtonBuy", goldBuZu, "OnBuyCallback");
+            MainScene.CloseButton(goldBuZu.gameObject);
             ui.dimondBuZu = MainScene.Panel<UIDimondBuZu>("Panel_DiamondBuZu", false).gameObject;
             UIPropBuZu propBuZu = MainScene.Panel<UIPropBuZu>("Panel_PropBuZu", false);
             ui.propBuZu = propBuZu.gameObject;
@@ -31,9 +32,12 @@ namespace Host
             ui.propLiBaoOver = propLiBaoOver.gameObject;
             MainScene.Button(propLiBaoOver.gameObject, "ButtonYes", propLiBaoOver, "YesCallback");
             ui.liBaoLingQuOver = MainScene.Plain("Panel_LiBaoLingQuOver", false);
+            MainScene.CloseButton(ui.liBaoLingQuOver);
             ui.liBao_VIP = MainScene.Panel<UILiBao_VIP>("Panel_LiBao_VIP", false).gameObject;
             ui.buyOver = MainScene.Panel<UIBuyOver>("Panel_BuyOver", false).gameObject;
+            MainScene.CloseButton(ui.buyOver);
             ui.buyOverForFirst = MainScene.Panel<UIBuyOverForFirst>("Panel_BuyOverForFirst", false).gameObject;
+            MainScene.CloseButton(ui.buyOverForFirst);
         }
     }
 }

@@ -251,8 +251,9 @@ namespace Game.Tests
             Wait(0.05f);
             Assert.False(Shown("Map/Props/" + tag));
             if (prompt == null) return;
+            // A prompt waits while another is up, then shows and hides itself.
+            for (int i = 0; i < 30 && !prompt.activeSelf; i++) Wait(0.1f);
             Assert.True(prompt.activeSelf);
-            prompt.SetActive(false);
         }
 
         [Fact]

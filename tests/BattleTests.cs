@@ -176,11 +176,28 @@ namespace Game.Tests
             Assert.Equal(gold + 160 + 100, G.GoldCount);
             NoExceptions();
             Tap(Ui + "Panel_Over/btContinueWin");
-            Assert.True(over.UITrueCard.activeSelf);
+            Assert.True(over.UITrueCard.activeSelf && !over.gameObject.activeSelf);
+            Tap(Ui + "Panel_TrueCard/btOverCard");
+            Assert.False(over.UITrueCard.activeSelf);
+            Tap(Ui + "Panel_List/ButtonBack");
+            Assert.True(UIManager.Instance.levelSelectGUI.activeSelf);
+
+            // The next level won in the same session gets its own result.
+            G.CurCheckedLevel = 1;
+            Launch();
+            for (int i = 0; i < 10 && NpcManager.NpcTotalCount > 0; i++)
+            {
+                G.BomberOk = true;
+                Wait(1);
+            }
+            Wait(2.1f);
+            Assert.True(over.gameObject.activeSelf && over.winGUI.activeSelf);
+            Assert.Equal(2, G.UnLockLevel);
+            NoExceptions();
         }
 
-        // The tank at 0 Hp opens the revive panel: the first time a guided free revive whose bar waits; the next free one
-        // lets its bar run out into the fail result, whose Continue goes back to level select.
+        // The tank at 0 Hp opens the revive panel: the first time a guided free revive whose bar waits; the next free one,
+        // at a later start, lets its bar run out into the fail result, whose Continue goes back to level select.
         [Fact]
         public void DeadTankRevivesFreeGuidedFirstThenFailsWhenTheBarRunsOut()
         {
@@ -195,6 +212,10 @@ namespace Game.Tests
             Assert.False(revive.gameObject.activeSelf || G.GamePause);
             Assert.Equal(G.TankHpForCheck, Hero.Instance.Hp);
             Assert.Equal(2, G.FreeRevive);
+            // A later start: no guide, so the bar runs.
+            Restart();
+            Play(0);
+            revive = UIManager.Instance.reviveGUI.GetComponent<UIRevive>();
             Hero.Instance.Hp = 0;
             Wait(4.9f);
             Assert.True(revive.gameObject.activeSelf && !revive.blackBgForGuide.activeSelf);

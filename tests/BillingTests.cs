@@ -57,8 +57,14 @@ namespace Game.Tests
             G.DiamondCount = 250;
             Tap(Item + "0/Buy");
             Assert.True(G.GoldCount == 12000 && G.DiamondCount == 200 && Shown(Ui + "Panel_BuyOverForFirst") && !Shown(Ui + "Panel_Shop/first01"));
+            // The confirmation slows time until its close button takes it away.
+            Assert.Equal(0.01f, Time.timeScale);
+            Tap(Ui + "Panel_BuyOverForFirst/ButtonClose");
+            Assert.Equal(1f, Time.timeScale);
             Tap(Item + "1/Buy");
             Assert.True(G.GoldCount == 62000 && G.DiamondCount == 0 && Shown(Ui + "Panel_BuyOver"));
+            Tap(Ui + "Panel_BuyOver/ButtonClose");
+            Assert.True(Time.timeScale == 1f && !Shown(Ui + "Panel_BuyOver"));
             Assert.DoesNotContain(Log, l => l.StartsWith("Billing:"));
         }
 

@@ -112,6 +112,12 @@ namespace Game.Tests
         protected static void Play(int level, Action<Global> saves = null)
         {
             ToTitle(g => { g.CurCheckedLevel = level; g.Guide_Control = true; if (saves != null) saves(g); });
+            Launch();
+        }
+
+        // The checked level from UIManager's start, as the prop screen's start button launches it.
+        protected static void Launch()
+        {
             UIManager.Instance.OnPropStartCallback();
             for (int i = 0; i < 600 && (UIGameTask.Instance == null || !UIGameTask.Instance.startButton.activeInHierarchy); i++)
             {

@@ -185,6 +185,8 @@ namespace Game.Tests
             Wait(2);
             Assert.InRange(help.transform.localPosition.x, -1001f, -999f);
             Assert.Equal("choose_2", help.GetComponent<HelpUIMove>().point02.spriteName);
+            Tap(Ui + "Panel_Help/ButtonClose");
+            Assert.False(help.activeSelf);
             NoExceptions();
         }
     }

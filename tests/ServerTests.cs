@@ -20,13 +20,16 @@ namespace Game.Tests
         public void GiftCodeGrantsOnceElseInvalidOrNeedsNetwork()
         {
             ToLevelSelect();
-            Tap(Down + "ButtonFreeDiamond");
-            UILiPin liPin = Find(Ui + "Panel_FreeDiamond/Container/Panel_LIPinMa").GetComponent<UILiPin>();
+            Tap(Down + "ButtonLiPin");
+            UILiPin liPin = Find(Ui + "Panel_LiPin").GetComponent<UILiPin>();
             int gold = G.GoldCount, diamond = G.DiamondCount, light = G.LightingCount;
             Func<string, string> redeem = code =>
             {
+                // The last answer's panel is closed with its button first.
+                foreach (string panel in new[] { "Panel_LiPinOver", "Panel_LiPinWin" })
+                    if (Shown(Ui + panel)) Tap(Ui + panel + "/ButtonClose");
                 liPin.lipinma.value = code;
-                Tap(Ui + "Panel_FreeDiamond/Container/Panel_LIPinMa/ButtonYes");
+                Tap(Ui + "Panel_LiPin/ButtonYes");
                 Wait(0.1f);
                 return UIManager.Instance.liPinOver.activeSelf ? UICDKeyOver.Instance.prompt.text : null;
             };

@@ -90,6 +90,7 @@ namespace Game.Tests
             Assert.False(AudioManager.Instance.GetComponent<AudioSource>().isPlaying);
             Tap(Cover + "music");
             Assert.True(G.Music && AudioManager.Instance.GetComponent<AudioSource>().isPlaying);
+            Assert.Equal(AudioManager.Instance.clipBgMenu, AudioManager.Instance.GetComponent<AudioSource>().clip);
             Assert.Equal("button_setting_up", Find(Cover + "music").GetComponent<MusicSet>().bg.spriteName);
         }
 

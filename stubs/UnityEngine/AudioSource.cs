@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: AudioSource; nothing is heard, it holds its clip and whether it plays (until the clip's length has passed, unless it loops).
+// Stand-in for the Unity engine: AudioSource; nothing is heard, it holds its clip and whether it plays (with a clip, until its length has passed, unless it loops).
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -12,8 +12,8 @@ namespace UnityEngine
         {
             get
             {
-                if (startedAt < 0f) return false;
-                return loop || clip == null || Time.time - startedAt < clip.length;
+                if (startedAt < 0f || clip == null) return false;
+                return loop || Time.time - startedAt < clip.length;
             }
         }
 

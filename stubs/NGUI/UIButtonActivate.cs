@@ -1,0 +1,16 @@
+// Stand-in for the NGUI plug-in: UIButtonActivate, a button that switches an object on or off when tapped.
+using UnityEngine;
+
+public class UIButtonActivate : MonoBehaviour
+{
+    public GameObject target;
+    public bool state = true;
+
+    void OnClick()
+    {
+        if (target != null)
+        {
+            NGUITools.SetActive(target, state);
+        }
+    }
+}
