@@ -113,6 +113,7 @@ namespace Host
             ui.accountGuideBg = MainScene.Plain("Panel_AccountGuideBg", false);
             ui.accountGuideBgForLight = MainScene.Plain("Panel_AccountGuideBgForLight", false);
             ui.userNameGUI = MainScene.Plain("Panel_UserName", false);
+            MainScene.CloseButton(ui.userNameGUI);
         }
 
         static void AccountBar(UIManager ui, GameObject account, string name, EnumData.Account kind)

@@ -81,6 +81,8 @@ namespace Game.Tests
             Tap(Down + "ButtonRankList");
             Wait(0.2f);
             Assert.True(UIManager.Instance.userNameGUI.activeSelf);
+            Tap(Ui + "Panel_UserName/ButtonClose");
+            Assert.False(UIManager.Instance.userNameGUI.activeSelf);
         }
     }
 }
