@@ -58,7 +58,8 @@ namespace Host
                     GameObject go = GameObject.Find(string.Join(" ", words, 0, words.Length - count));
                     if (verb == "type")
                     {
-                        if (go != null && go.GetComponent<UIInput>() != null) go.GetComponent<UIInput>().value = words[words.Length - 1];
+                        UIInput field = go != null ? go.GetComponent<UIInput>() : null;
+                        if (field != null) field.value = words[words.Length - 1];
                         else Console.WriteLine("no text field there");
                     }
                     else

@@ -147,6 +147,16 @@ namespace Game.Tests
             NoExceptions();
         }
 
+        // The bomber strike's effect (BomberOk), a second apart, until no enemy is left.
+        static void BombAllTanks()
+        {
+            for (int i = 0; i < 10 && NpcManager.NpcTotalCount > 0; i++)
+            {
+                G.BomberOk = true;
+                Wait(1);
+            }
+        }
+
         // The newest level won with a level-50 tank, the gold-double wish and double gold: 3 s later the result unlocks the
         // next level, counts the pass, spends a lightning, adds the score with the tank-level bonus (60 x 1.5) and pays
         // (40 x 1.5 x 2 + 40) and the task's 100 gold; its Continue opens the reward cards.
@@ -156,11 +166,7 @@ namespace Game.Tests
             Play(0, g => { g.SetTankLevel(EnumData.HeroTank.HuiXiong, 50); g.WishGod = EnumData.Wish.GoldDouble.ToString(); g.DoubleGold = true; });
             int gold = G.GoldCount, lightning = G.LightingCount;
             G.CurGolds = 40;
-            for (int i = 0; i < 10 && NpcManager.NpcTotalCount > 0; i++)
-            {
-                G.BomberOk = true;
-                Wait(1);
-            }
+            BombAllTanks();
             Wait(1.8f);
             Assert.False(UIManager.Instance.overGUI.activeSelf);
             Wait(0.3f);
@@ -185,11 +191,7 @@ namespace Game.Tests
             // The next level won in the same session gets its own result.
             G.CurCheckedLevel = 1;
             Launch();
-            for (int i = 0; i < 10 && NpcManager.NpcTotalCount > 0; i++)
-            {
-                G.BomberOk = true;
-                Wait(1);
-            }
+            BombAllTanks();
             Wait(2.1f);
             Assert.True(over.gameObject.activeSelf && over.winGUI.activeSelf);
             Assert.Equal(2, G.UnLockLevel);

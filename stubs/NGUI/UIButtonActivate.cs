@@ -8,9 +8,6 @@ public class UIButtonActivate : MonoBehaviour
 
     void OnClick()
     {
-        if (target != null)
-        {
-            NGUITools.SetActive(target, state);
-        }
+        NGUITools.SetActive(target, state);
     }
 }
