@@ -214,7 +214,8 @@ public class ControlKeys : MonoBehaviour {
                 default:
                     // Releasing any button other than fire stops the hero, the item buttons
                     // included.
-                    Hero.Instance.MoveStop();
+                    if (Hero.Instance != null)
+                        Hero.Instance.MoveStop();
                     break;
             }
             

@@ -210,13 +210,13 @@ public class Global : MonoBehaviour
                 }
             }
             // The stamp is written with DateTime.ToString and read back with DateTime.Parse. Both
-            // use the current culture, so the stored text must stay parseable in it.
-            LastPassNumberUpdate = _nowTime.ToString();
+            // use the invariant culture, so a change of the device's culture reads it the same.
+            LastPassNumberUpdate = _nowTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
 
             ActivenessRefresh();
         }
-        else if (DateTime.Parse(LastPassNumberUpdate).Date != _nowTime.Date)
+        else if (DateTime.Parse(LastPassNumberUpdate, System.Globalization.CultureInfo.InvariantCulture).Date != _nowTime.Date)
         {
             
             for (int i = 0; i < 45 ; i++)
@@ -228,7 +228,7 @@ public class Global : MonoBehaviour
             }
 
 
-            LastPassNumberUpdate = _nowTime.ToString();
+            LastPassNumberUpdate = _nowTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
 
             ActivenessRefresh();
@@ -1613,20 +1613,20 @@ public class Global : MonoBehaviour
     {
         //如果是合金坦克，血量好一些
 
-        if (Instance.WishGod == EnumData.Wish.TankHuanYing.ToString())
+        if (Instance.WishGod == EnumData.Wish.TankHuanYing.ToString() && _tank == EnumData.HeroTank.HuanYing)
         {
             return 40;
         }
-        else if (Instance.WishGod == EnumData.Wish.TankHeJin.ToString())
+        else if (Instance.WishGod == EnumData.Wish.TankHeJin.ToString() && _tank == EnumData.HeroTank.HeJin)
         {
             return 40;
         }
-        else if (Instance.WishGod == EnumData.Wish.TankFeiJi.ToString())
+        else if (Instance.WishGod == EnumData.Wish.TankFeiJi.ToString() && _tank == EnumData.HeroTank.FeiJi)
         {
             return 40;
 
         }
-        else if (Instance.WishGod == EnumData.Wish.TankXiongMao.ToString())
+        else if (Instance.WishGod == EnumData.Wish.TankXiongMao.ToString() && _tank == EnumData.HeroTank.GangTieXia)
         {
             return 40;
 

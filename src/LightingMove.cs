@@ -22,8 +22,8 @@ public class LightingMove : MonoBehaviour
 
     void OnEnable()
     {
-        direction = new Vector3(targetPoint.position.x, targetPoint.position.y, myTransform.position.z) -
-                    myTransform.position;
+        direction = (new Vector3(targetPoint.position.x, targetPoint.position.y, myTransform.position.z) -
+                    myTransform.position).normalized;
         myTransform.localScale = new Vector3(1, 1, 1);
         move = false;
     }

@@ -77,9 +77,9 @@ public class NetworkConnections : MonoBehaviour
         }
         else
         {
-            lastYear = System.DateTime.Parse(Global.Instance.LastLoginTime).Year;
-            lastMonth = System.DateTime.Parse(Global.Instance.LastLoginTime).Month;
-            lastday = System.DateTime.Parse(Global.Instance.LastLoginTime).Day;
+            lastYear = System.DateTime.Parse(Global.Instance.LastLoginTime, System.Globalization.CultureInfo.InvariantCulture).Year;
+            lastMonth = System.DateTime.Parse(Global.Instance.LastLoginTime, System.Globalization.CultureInfo.InvariantCulture).Month;
+            lastday = System.DateTime.Parse(Global.Instance.LastLoginTime, System.Globalization.CultureInfo.InvariantCulture).Day;
 
             System.TimeSpan span = (new System.DateTime(curDateTime.Year, curDateTime.Month, curDateTime.Day) -
                                     new System.DateTime(lastYear, lastMonth, lastday));
@@ -194,7 +194,7 @@ public class NetworkConnections : MonoBehaviour
     /// </summary>
     public static void UpdateLoginTime()
     {
-        Global.Instance.LastLoginTime = curDateTime.ToString();
+        Global.Instance.LastLoginTime = curDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
     #endregion
 

@@ -189,9 +189,9 @@ public class NpcAI : MonoBehaviour
             }
         }
         // A zero burnTargetHp means no burn is running, so a bullet with ATK 0 starts nothing. The
-        // burn stops once the accumulated amount reaches the target. The final frame may overshoot
-        // by up to one frame's worth of burn.
-        if (burnTargetHp != 0)
+        // burn stops once the accumulated amount reaches the target, or once the NPC is dead. The
+        // final frame may overshoot by up to one frame's worth of burn.
+        if (burnTargetHp != 0 && Hp > 0)
         {
             burnHp += burnSpeed * Time.deltaTime;
             Hp -= burnSpeed * Time.deltaTime;

@@ -180,7 +180,7 @@ public class NpcAI02 : MonoBehaviour {
 						}
 						// Row alignment uses 0.2 on z plus 2.5 on x. After turning, the coroutine
 						// pauses 0 to 2 s before continuing.
-						if(Mathf.Abs(ai.myTransform.position.z-Hero.Instance.transform.position.z)<0.2f&&isAttackHero)
+						if(Mathf.Abs(ai.myTransform.position.z-Hero.Instance.transform.position.z)<0.2f&&(isAttackHero||ATKHero))
 						{
 							if(!ATKHero)
 							{
@@ -203,7 +203,7 @@ public class NpcAI02 : MonoBehaviour {
 									}
 								}
 							}
-						}else if(Mathf.Abs(ai.myTransform.position.x-Hero.Instance.transform.position.x)<0.2f&&isAttackHero)
+						}else if(Mathf.Abs(ai.myTransform.position.x-Hero.Instance.transform.position.x)<0.2f&&(isAttackHero||ATKHero))
 						{
 							if(Mathf.Abs(ai.myTransform.position.z-Hero.Instance.transform.position.z)<2.5f)
 							{

@@ -211,6 +211,7 @@ public class NpcAIXiaoBoss : MonoBehaviour
 						{
 							curState = States.State_ZhuiZong;
 							cdTimeAI = 10f;
+							aiTimer = 0f;
 							Global.Instance.TimeStop = false;
 							ai.kuangBaoEffect.SetActive (true);
 							// The effect blinks for 0.8 s while the coroutine is suspended, so

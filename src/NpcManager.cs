@@ -110,9 +110,8 @@ public class NpcManager : MonoBehaviour {
         instance = this;
         // These are static and survive scene loads, so they are reset for each level.
         npcLib.Clear();
-        // This must stay before the total is set. Resetting a leftover count counts as a kill and
-        // decrements the total, which the next line overwrites.
-        NpcCurrentCount = 0;
+        // The leftover count is reset on the field, so it counts as no kill.
+        npcCurrentCount = 0;
         NpcTotalCount = LevelData.levelNpcCout[Global.Instance.CurCheckedLevel];
         Global.Instance.BoundCurrentCount = 0;
         if (LevelData.levelBounsTimeCount[Global.Instance.CurCheckedLevel] != 0)

@@ -32,16 +32,16 @@ public class Scene : MonoBehaviour {
 	{
 	    if (Global.Instance.CurCheckedLevel < 15)
 	    {
-            materialA.SetTexture(0, textureC01);
+            materialA.mainTexture = textureC01;
         }
 	    else if (Global.Instance.CurCheckedLevel < 30)
 	    {
-            materialA.SetTexture(0, textureA01);
+            materialA.mainTexture = textureA01;
             Instantiate(snowWeater, new Vector3(0, 8.8f, 0), Quaternion.identity);
         }
 	    else
 	    {
-            materialA.SetTexture(0, textureC01);
+            materialA.mainTexture = textureC01;
             Instantiate(rainWeater, new Vector3(0, 0.5f, 0), Quaternion.identity);
         }
 

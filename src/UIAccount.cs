@@ -8,6 +8,7 @@ public class UIAccount : MonoBehaviour
 {
     public Account account;
     public UILabel accountValue;
+    private bool shown;
 
 	// Use this for initialization
 	void OnEnable () 
@@ -37,16 +38,32 @@ public class UIAccount : MonoBehaviour
         }
 	}
 
-    void AccountShow()
+    // Every label of a kind refreshes in Update; its flag is cleared after them all, in LateUpdate.
+    void LateUpdate()
     {
+        if (!shown)
+            return;
+        shown = false;
         switch (account)
         {
             case Account.Gold:
                 Global.Instance.UpdateGoldShow = false;
-                accountValue.text = Global.Instance.GoldCount.ToString();
                 break;
             case Account.Diamond:
                 Global.Instance.UpdateDiamond = false;
+                break;
+        }
+    }
+
+    void AccountShow()
+    {
+        shown = true;
+        switch (account)
+        {
+            case Account.Gold:
+                accountValue.text = Global.Instance.GoldCount.ToString();
+                break;
+            case Account.Diamond:
                 accountValue.text = Global.Instance.DiamondCount.ToString();
                 break;
         }

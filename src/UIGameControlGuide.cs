@@ -30,6 +30,7 @@ public class UIGameControlGuide : MonoBehaviour
         {
             return;
         }
+        bucout = 0;
         moveGuide.SetActive(true);
         move01.depth = 100;
         move02.depth = 101;

@@ -713,7 +713,7 @@ public class UILevelSelect : MonoBehaviour
         }
         else
         {
-            levelVal.text = "15" + LevelData.levelName[_level];
+            levelVal.text = "15 " + LevelData.levelName[_level];
         }
         if (_level < 15)
         {

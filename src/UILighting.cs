@@ -23,20 +23,20 @@ public class UILighting : MonoBehaviour {
 
 		nowTime = System.DateTime.Now;
 		if (Global.Instance.LastLightingTime == string.Empty) {
-			Global.Instance.LastLightingTime = nowTime.ToString();
+			Global.Instance.LastLightingTime = nowTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		}else{
-			lastCd = nowTime - System.DateTime.Parse(Global.Instance.LastLightingTime);
+			lastCd = nowTime - System.DateTime.Parse(Global.Instance.LastLightingTime, System.Globalization.CultureInfo.InvariantCulture);
 			if (Global.Instance.LightingCount < 5) {
 				Global.Instance.LightingCount += (int)(lastCd.TotalMinutes/2);
 				if(Global.Instance.LightingCount > 5){
 					Global.Instance.LightingCount = 5;
-					Global.Instance.LastLightingTime = nowTime.ToString();
+					Global.Instance.LastLightingTime = nowTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
 				}else{
-					Global.Instance.LastLightingTime = nowTime.AddMinutes(-(lastCd.TotalMinutes%2)).ToString();
+					Global.Instance.LastLightingTime = nowTime.AddMinutes(-(lastCd.TotalMinutes%2)).ToString(System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
 		}
-		nextTime = System.DateTime.Parse(Global.Instance.LastLightingTime).AddMinutes(2);
+		nextTime = System.DateTime.Parse(Global.Instance.LastLightingTime, System.Globalization.CultureInfo.InvariantCulture).AddMinutes(2);
 
 		UpdateStarShow();
 	}
@@ -57,8 +57,8 @@ public class UILighting : MonoBehaviour {
 				Global.Instance.LightingCount ++;
 				UpdateStarShow();
 				nowTime = System.DateTime.Now;
-				Global.Instance.LastLightingTime = nowTime.ToString();
-				nextTime = System.DateTime.Parse(Global.Instance.LastLightingTime).AddMinutes(2);
+				Global.Instance.LastLightingTime = nowTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				nextTime = System.DateTime.Parse(Global.Instance.LastLightingTime, System.Globalization.CultureInfo.InvariantCulture).AddMinutes(2);
 			}
 		}
 		if(Global.Instance.UpdateLighting){
@@ -99,8 +99,9 @@ public class UILighting : MonoBehaviour {
 			bigLighting.transform.position = new Vector3(bigLighting.transform.position.x, bigLighting.transform.position.y, -1);
 			NGUITools.SetActive(bigLighting, true);
 			if(Global.Instance.LightingCount == 5){
-				Global.Instance.LastLightingTime = nowTime.ToString();
-				nextTime = System.DateTime.Parse(Global.Instance.LastLightingTime).AddMinutes(2);
+				nowTime = System.DateTime.Now;
+				Global.Instance.LastLightingTime = nowTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				nextTime = System.DateTime.Parse(Global.Instance.LastLightingTime, System.Globalization.CultureInfo.InvariantCulture).AddMinutes(2);
 			}
 			UpdateStarShow();
 			zhedang.SetActive(true);

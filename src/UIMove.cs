@@ -116,12 +116,12 @@ public class UIMove : MonoBehaviour
 	
 	}
     /// <summary>
-    /// Only the first drag event after a press moves the page, and isTouch blocks the rest until
-    /// the next press, so one swipe turns one page.
+    /// Only the first drag event past the threshold after a press moves the page, and isTouch
+    /// blocks the rest until the next press, so one swipe turns one page.
     /// </summary>
     void OnDrag(Vector2 _delta)
     {
-        if (isTouch == false)
+        if (isTouch == false && Mathf.Abs(_delta.x) > 0.5f)
         {
             // A positive x drag goes back a page. The 0.5 threshold ignores tiny jitter.
             if (_delta.x > 0.5f)
@@ -250,6 +250,7 @@ public class UIMove : MonoBehaviour
 				levelName.text = "第3章 战场废墟";
                 //For LiPin chapter3
                 UIliebaoLayer.SetActive(false);
+                n = 0;
                 break;
             case 3:
                 point01.spriteName = "choose_1";
@@ -266,7 +267,8 @@ public class UIMove : MonoBehaviour
     {
 
         // n selects which gift layer to show: 1 shows UIpengpengmao and 2 shows UIliebaoLayer.
-        // OnEnable resets it to 0 before PointReset sets it again.
+        // OnEnable resets it to 0 before PointReset sets it again; page 2 sets 0, so a pending
+        // call shows nothing there.
         if (n == 1)
         {
             UIpengpengmao.SetActive(true);

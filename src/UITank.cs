@@ -563,7 +563,10 @@ public class UITank : UnityEngine.MonoBehaviour
     {
         if (Global.Instance == null)
             return;
-        tanks[PointForTank(Global.Instance.CurShowTank)].SetActive(false);
+        for (int i = 0; i < tanks.Length; i++)
+        {
+            tanks[i].SetActive(false);
+        }
     }
     private void Start()
     {

@@ -311,9 +311,9 @@ public class UITrueCard : MonoBehaviour
 		// this level's amounts.
 		UIGoldPrizePool ();
 		// The seed keeps only the low 16 bits of the tick count, so it lies in 0..65535.
-		// ro.Next(0,5) returns 0-4, so RandomKind gets one of five layouts.
+		// ro.Next(0,6) returns 0-5, so RandomKind gets one of six layouts.
 		System.Random ro=new System.Random((int)System.DateTime.Now.Ticks&0x0000ffff);
-			int n  = ro.Next(0,5);
+			int n  = ro.Next(0,6);
 			
 		// Each tier shows only the object for its chosen index. Each prizePools array needs at
 		// least 9 entries, because indices reach 8.
@@ -576,6 +576,7 @@ public class UITrueCard : MonoBehaviour
 								for(int i = 0 ;i<3;i++){
 								     DiamondPrize [i].SetActive(false);
 	        						}
+								UIRMBPrize.SetActive(true);
 									Invoke ("RMBPrizeTime",0.5f);
 						}else{
 							btCard01.spriteName="Card_2";

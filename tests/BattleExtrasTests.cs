@@ -68,6 +68,22 @@ namespace Game.Tests
             Assert.Null(G.Feature);
             Assert.True(feature == null);
 
+            // Its cycle, the tank kept under its shield: the dull phase stops time for 3 s, then
+            // its effect blinks 0.8 s and a full 10 s chase comes before the next one.
+            System.Func<bool, float> until = stop =>
+            {
+                float start = Time.time;
+                for (int i = 0; i < 60 * 12 && G.TimeStop != stop; i++)
+                {
+                    G.BaoHuZhao = true;
+                    Player.Frame();
+                }
+                return Time.time - start;
+            };
+            until(true);
+            Assert.InRange(until(false), 2.9f, 3.1f);
+            Assert.InRange(until(true), 10.7f, 10.9f);
+
             boss.Hp = 0;
             AssertWon();
         }
@@ -348,8 +364,11 @@ namespace Game.Tests
             Assert.Equal(diamonds - cost + (fragment ? 0 : Diamonds[tier, prize]), G.DiamondCount);
         }
 
-        [Fact]
-        public void RewardCardsShuffleAndGrantAFreeADiamondAndAPaidPrize()
+        // The free, diamond and paid flips in two orders of the cards: each card's handler takes the third, paid flip.
+        [Theory]
+        [InlineData(3, 2, 1)]
+        [InlineData(3, 1, 2)]
+        public void RewardCardsShuffleAndGrantAFreeADiamondAndAPaidPrize(int free, int diamond, int paid)
         {
             Play(0, g => g.DiamondCount = 20);
             Clear(() => NpcManager.NpcTotalCount == 0);
@@ -366,16 +385,17 @@ namespace Game.Tests
             Wait(4f);
             Assert.Equal(home, card.btCard01.transform.position);
 
-            Flip(card.btCard03, 0, card.prizePools01, card.PrizePoolsNum01, 0);
-            Flip(card.btCard02, 1, card.prizePools02, card.PrizePoolsNum02, 20);
+            UISprite[] cards = { null, card.btCard01, card.btCard02, card.btCard03 };
+            Flip(cards[free], 0, card.prizePools01, card.PrizePoolsNum01, 0);
+            Flip(cards[diamond], 1, card.prizePools02, card.PrizePoolsNum02, 20);
             int gold = G.GoldCount, diamonds = G.DiamondCount;
-            Tap(card.btCard01.gameObject);
+            Tap(cards[paid].gameObject);
             Assert.Contains("Billing: Card unpaid", Log);
             Assert.False(card.prizePools03[card.PrizePoolsNum03].activeSelf);
             Assert.Equal(gold, G.GoldCount);
             Assert.Equal(diamonds, G.DiamondCount);
             Billing.BillingSdk.AnswerPaid = true;
-            Flip(card.btCard01, 2, card.prizePools03, card.PrizePoolsNum03, 0);
+            Flip(cards[paid], 2, card.prizePools03, card.PrizePoolsNum03, 0);
             NoExceptions();
         }
     }

@@ -37,6 +37,8 @@ namespace Game.Tests
             Tap(Ui + "Panel_Prop/startButton");
             Wait(2.1f);
             Assert.Equal("Level1", Player.LoadedScene);
+            Scene scene = Find("Scene").GetComponent<Scene>();
+            Assert.Same(scene.textureC01, scene.materialA.mainTexture);
             Assert.True(Find("Sound_game_start").GetComponent<AudioSource>().isPlaying);
             Assert.Equal(BattleScene.HeroStart, Hero.Instance.transform.position);
             Wait(3f);
@@ -125,15 +127,23 @@ namespace Game.Tests
             lined.transform.position = Hero.Instance.transform.position + Vector3.forward * 6;
             Wait(3.5f);
             Assert.True(Hero.Instance.Hp < full && (full - Hero.Instance.Hp) % lined.ATK == 0);
+            // An AI02 tank that has roamed its 4 s holds its charge on the row: a shot a second.
+            lined.Hp = 0;
+            NpcAI charger = Npcs().First(n => Kind(n) == "NpcAI02" && !n.moveStop);
+            charger.transform.position = Hero.Instance.transform.position + Vector3.left * 2;
+            full = Hero.Instance.Hp;
+            Wait(4f);
+            Assert.True(full - Hero.Instance.Hp >= 2 * charger.ATK, (full - Hero.Instance.Hp) + " taken");
             NoExceptions();
         }
 
         // Level 2 (kill task): an enemy at 0 Hp counts down, scores, counts the kill bonus and drops its share of the
-        // level's gold as coins (60 / 3 = 2 gold coins), which the tank drives over into CurGolds.
+        // level's gold as coins (60 / 3 = 2 gold coins), which the tank drives over into CurGolds. The killing shot is
+        // GangTieXia's, whose burn starts on the hit and must not kill again.
         [Fact]
         public void KilledEnemyScoresCountsTheBonusAndDropsCoinsTheTankCollects()
         {
-            Play(1);
+            Play(1, g => { g.SetTankLevel(EnumData.HeroTank.GangTieXia, 1); g.CurCheckedTank = EnumData.HeroTank.GangTieXia; });
             Wait(1.5f);
             EnemyAhead();
             Hold("ButtonFire", 0.2f);

@@ -40,6 +40,12 @@ namespace Game.Tests
             Wait(0.4f);
             Assert.False(Shown(Ui + "Panel_Tank"));
             Assert.Equal("砰砰喵", Text(Prop + "tankName"));
+            GameObject[] models = UIManager.Instance.tankGUI.GetComponent<UITank>().tanks;
+            Assert.DoesNotContain(models, m => m.activeSelf);
+            Tap(Prop + "Container_down/ButtonBack");
+            Tap(Ui + "Panel_LevelSelect/Container/Container_right/ButtonTank");
+            Wait(0.4f);
+            Assert.Single(models, m => m.activeSelf);
             NoExceptions();
         }
 
@@ -61,7 +67,8 @@ namespace Game.Tests
         [Fact]
         public void UpgradeTakesGoldTo19ThenDiamondsAndShortageOpensVipPack()
         {
-            ToGarage(g => { g.SetTankLevel(HeroTank.GangTieXia, 19); g.GoldCount = 13300; g.DiamondCount = 30; });
+            ToGarage(g => { g.SetTankLevel(HeroTank.GangTieXia, 19); g.GoldCount = 13300; g.DiamondCount = 30; g.WishGod = Wish.TankHuanYing.ToString(); });
+            Assert.Equal(40, G.GetTankHpLevel(HeroTank.HuanYing));
             Tap(Line + "bg_small06");
             Assert.Equal("13300", Text(Tank + "upgrade/buyPrice"));
             Tap(Tank + "upgrade");

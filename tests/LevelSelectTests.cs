@@ -62,6 +62,16 @@ namespace Game.Tests
             Wait(2);
             Assert.InRange(pages.transform.localPosition.x, -1f, 1f);
             Assert.Equal("第1章 初露锋芒", Find(Pages + "/levelName").GetComponent<UILabel>().text);
+            // On to page 2 before page 1's gift layer comes up: it stays away.
+            for (int i = 0; i < 2; i++)
+            {
+                UICamera.Press(pages, true);
+                UICamera.Drag(pages, new Vector2(-30, 0));
+                Wait(0.1f);
+            }
+            Wait(0.3f);
+            Assert.Equal("第3章 战场废墟", Find(Pages + "/levelName").GetComponent<UILabel>().text);
+            Assert.False(pages.GetComponent<UIMove>().UIliebaoLayer.activeSelf);
             Tap(Level(2));
             Assert.Equal(1, G.CurCheckedLevel);
             Assert.True(Shown(Select));

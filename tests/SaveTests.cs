@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using EnumData;
 using UnityEngine;
 using Xunit;
@@ -53,6 +54,19 @@ namespace Game.Tests
             Assert.Equal(0, g.GetCurrentPassNumber(0));
             Assert.Equal(0, g.GetCurrentPassNumber(44));
             Assert.Equal(0, g.CurActiveness + g.task02OverTimesForActiveness + g.LingquBoundsLevel);
+
+            // The stamp saved under one culture reads as the same day under another.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                g.TongGuanTimesRefresh(day.AddDays(1));
+                g.SetCurrentPassNumber(0, 2);
+                CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+                g.TongGuanTimesRefresh(day.AddDays(1).AddHours(1));
+                Assert.Equal(2, g.GetCurrentPassNumber(0));
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
     }
 }

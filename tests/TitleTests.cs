@@ -125,10 +125,15 @@ namespace Game.Tests
             Player.Frame();
             Assert.Equal("300", Find(Ui + "Panel_Account/Gold/accountValue").GetComponent<UILabel>().text);
             Assert.Equal("0", Find(Ui + "Panel_Account/Diamond/accountValue").GetComponent<UILabel>().text);
+            // A second gold bar on screen follows the count as well.
+            GameObject gold = Find(Ui + "Panel_Account/Gold");
+            UIAccount second = ((GameObject)UnityEngine.Object.Instantiate(gold)).GetComponent<UIAccount>();
+            second.transform.parent = gold.transform.parent;
             G.DiamondCount += 45;
             G.GoldCount -= 100;
             Player.Frame();
             Assert.Equal("200", Find(Ui + "Panel_Account/Gold/accountValue").GetComponent<UILabel>().text);
+            Assert.Equal("200", second.accountValue.text);
             Assert.Equal("45", Find(Ui + "Panel_Account/Diamond/accountValue").GetComponent<UILabel>().text);
         }
     }
