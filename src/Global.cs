@@ -1477,11 +1477,11 @@ public class Global : MonoBehaviour
         }
     }
 
-    bool tieqia0state;
+    bool tieQiaoState;
     public bool TieQiaoStateForGlobal
     {
-        get { return tieqia0state; }
-        set { tieqia0state = value; }
+        get { return tieQiaoState; }
+        set { tieQiaoState = value; }
     } 
 
     public string TankNameForCheck
