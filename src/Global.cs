@@ -525,7 +525,7 @@ public class Global : MonoBehaviour
 
 
 
-    #region task₀5 part
+    #region task05 part
     //每日完成任务5的次数
     public int task05OverTimesForActiveness
     {
@@ -614,9 +614,9 @@ public class Global : MonoBehaviour
     /// </summary>
     public int MaxPassNumber(int _level)
     {
-        // Daily pass limit by position in the group of five: 6, 3, 2, 1, 2. A negative _level
-        // other than -1 gives a negative remainder in C# and falls to 0. For example, -2 gives -1
-        // % 5 == -1.
+        // Daily pass limit by position in the group of five: 6, 3, 2, 1, 2. When _level + 1 is
+        // negative and not a multiple of 5, C# gives a negative remainder and it falls to 0. For
+        // example, -2 gives -1 % 5 == -1.
         if ((_level + 1) % 5 == 1)
         {
             return 6;
@@ -1607,7 +1607,7 @@ public class Global : MonoBehaviour
     /// <summary>
     /// 得到坦克血量等级
     /// </summary>
-    /// <param name="kind"></param>
+    /// <param name="_tank"></param>
     /// <returns></returns>
     public int GetTankHpLevel(EnumData.HeroTank _tank)
     {
@@ -1841,7 +1841,7 @@ public class Global : MonoBehaviour
     /// <summary>
     /// 得到坦克攻击等级
     /// </summary>
-    /// <param name="kind"></param>
+    /// <param name="_tank"></param>
     /// <returns></returns>
     public int GetTankATKLevel(EnumData.HeroTank _tank)
     {
