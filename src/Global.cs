@@ -945,9 +945,9 @@ public class Global : MonoBehaviour
         // Capped at 999 above (MaxLightingCount) but not floored, so negative values are stored as
         // given. A fresh save reads 30.
         set {
-            if (value > 999)
+            if (value > MaxLightingCount)
             {
-                value = 999;
+                value = MaxLightingCount;
             }
             data.DataWrite("lightingcout", value);
             // These Update flags are set on every write and never cleared here. Whatever shows the
