@@ -1994,10 +1994,6 @@ public class Global : MonoBehaviour
             //解锁坦克动画播放
             UIManager.Instance.openTankGUI.SetActive(true);
             UIOpenTank.Instance.SetOpenTank(_tank);
-
-            Dictionary<string, object> dic = new Dictionary<string, object>();
-            
-            dic.Add(TankData.Instance.TankName(_tank), TankData.Instance.TankName(_tank));
         }
 
 
