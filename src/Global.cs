@@ -2275,13 +2275,13 @@ public class Global : MonoBehaviour
 
     #region 改变碎片概率
 
-    public static int GetFlagmentPrizePools01(int num,double value)
+    public static int GetFlagmentPrizePools01(int baseKind,double bonusChance)
     {
-        // Two-entry pool: the caller's kind num gets weight 1-value and one bonus fragment kind
-        // gets value. value is expected in 0..1. Outside that range one weight goes negative and
-        // the cumulative pick no longer behaves as a probability.
+        // Two-entry pool: the caller's baseKind gets weight 1-bonusChance and one bonus fragment
+        // kind gets bonusChance. bonusChance is expected in 0..1. Outside that range one weight goes
+        // negative and the cumulative pick no longer behaves as a probability.
         List<KeyValuePair<int, double>> pairList = new List<KeyValuePair<int, double>>();
-        pairList.Add(new KeyValuePair<int, double>(num, (1-value)));
+        pairList.Add(new KeyValuePair<int, double>(baseKind, (1-bonusChance)));
 
         // Levels whose 1-based number is a multiple of 5 get the rarer bonus kind. Example:
         // CurCheckedLevel 9 gives 10 % 5 == 0, and since 9 < 15 the bonus kind is 6. Level 20
@@ -2290,11 +2290,11 @@ public class Global : MonoBehaviour
         {
             if (Instance .CurCheckedLevel<15)
             {
-                pairList.Add(new KeyValuePair<int, double>(6, value)); //超级导弹
+                pairList.Add(new KeyValuePair<int, double>(6, bonusChance)); //超级导弹
             }
             else
             {
-                pairList.Add(new KeyValuePair<int, double>(8, value)); //轰炸机编队
+                pairList.Add(new KeyValuePair<int, double>(8, bonusChance)); //轰炸机编队
             }
         }
         else //通关一般关卡
@@ -2302,11 +2302,11 @@ public class Global : MonoBehaviour
             
             if (Instance .CurCheckedLevel<15)
             {
-                pairList.Add(new KeyValuePair<int, double>(5, value)); //铜墙铁壁
+                pairList.Add(new KeyValuePair<int, double>(5, bonusChance)); //铜墙铁壁
             }
             else
             {
-                pairList.Add(new KeyValuePair<int, double>(7, value)); //铜墙铁壁
+                pairList.Add(new KeyValuePair<int, double>(7, bonusChance)); //铜墙铁壁
             }
         }
 
@@ -2316,18 +2316,18 @@ public class Global : MonoBehaviour
         {
             sum += one.Value;
         }
-        // The sum is (1-value)+value, compared exactly. If rounding keeps it off 1, num is
-        // returned as if it had been drawn.
+        // The sum is (1-bonusChance)+bonusChance, compared exactly. If rounding keeps it off 1,
+        // baseKind is returned as if it had been drawn.
         if (sum != 1)
         {
             System.Console.WriteLine("奖品概率设置错误！");
             System.Console.WriteLine(sum);
             System.Console.ReadLine();
-            return num;
+            return baseKind;
         }
 
         // No offset here, so the three fragment pools share the same seed when called in the same
-        // tick. With the same value they then make the same pick.
+        // tick. With the same bonusChance they then make the same pick.
         System.Random rdm = new System.Random((int)DateTime.Now.Ticks & 0x0000FFFF);
         int grade = 0;
         while (true)
@@ -2366,32 +2366,32 @@ public class Global : MonoBehaviour
 
 
     //02区
-    public static int GetFlagmentPrizePools02(int num, double value)
+    public static int GetFlagmentPrizePools02(int baseKind, double bonusChance)
     {
         List<KeyValuePair<int, double>> pairList = new List<KeyValuePair<int, double>>();
-        // Same two-entry layout as pool 01. value is the chance of the bonus kind.
-        pairList.Add(new KeyValuePair<int, double>(num, (1 - value)));
+        // Same two-entry layout as pool 01. bonusChance is the chance of the bonus kind.
+        pairList.Add(new KeyValuePair<int, double>(baseKind, (1 - bonusChance)));
 
         if ((Instance.CurCheckedLevel + 1) % 5 == 0) //通关特殊关卡
         {
             if (Instance .CurCheckedLevel<15)
             {
-                pairList.Add(new KeyValuePair<int, double>(6, value)); //超级导弹
+                pairList.Add(new KeyValuePair<int, double>(6, bonusChance)); //超级导弹
             }
             else
             {
-                pairList.Add(new KeyValuePair<int, double>(8, value)); //轰炸机编队
+                pairList.Add(new KeyValuePair<int, double>(8, bonusChance)); //轰炸机编队
             }
         }
         else //通关一般关卡
         {
             if (Instance .CurCheckedLevel<15)
             {
-                pairList.Add(new KeyValuePair<int, double>(5, value)); //铜墙铁壁
+                pairList.Add(new KeyValuePair<int, double>(5, bonusChance)); //铜墙铁壁
             }
             else
             {
-                pairList.Add(new KeyValuePair<int, double>(7, value)); //铜墙铁壁
+                pairList.Add(new KeyValuePair<int, double>(7, bonusChance)); //铜墙铁壁
             }
         }
 
@@ -2405,7 +2405,7 @@ public class Global : MonoBehaviour
             System.Console.WriteLine("奖品概率设置错误！");
             System.Console.WriteLine(sum);
             System.Console.ReadLine();
-            return num;
+            return baseKind;
         }
 
         System.Random rdm = new System.Random((int)DateTime.Now.Ticks & 0x0000FFFF);
@@ -2445,32 +2445,32 @@ public class Global : MonoBehaviour
 
 
     //03区
-    public static int GetFlagmentPrizePools03(int num, double value)
+    public static int GetFlagmentPrizePools03(int baseKind, double bonusChance)
     {
         List<KeyValuePair<int, double>> pairList = new List<KeyValuePair<int, double>>();
-        // Same two-entry layout as pool 01. value is the chance of the bonus kind.
-        pairList.Add(new KeyValuePair<int, double>(num, (1 - value)));
+        // Same two-entry layout as pool 01. bonusChance is the chance of the bonus kind.
+        pairList.Add(new KeyValuePair<int, double>(baseKind, (1 - bonusChance)));
 
         if ((Instance.CurCheckedLevel + 1) % 5 == 0) //通关特殊关卡
         {
             if (Instance .CurCheckedLevel<15)
             {
-                pairList.Add(new KeyValuePair<int, double>(6, value)); //超级导弹
+                pairList.Add(new KeyValuePair<int, double>(6, bonusChance)); //超级导弹
             }
             else
             {
-                pairList.Add(new KeyValuePair<int, double>(8, value)); //轰炸机编队
+                pairList.Add(new KeyValuePair<int, double>(8, bonusChance)); //轰炸机编队
             }
         }
         else //通关一般关卡
         {
             if (Instance .CurCheckedLevel<15)
             {
-                pairList.Add(new KeyValuePair<int, double>(5, value)); //铜墙铁壁
+                pairList.Add(new KeyValuePair<int, double>(5, bonusChance)); //铜墙铁壁
             }
             else
             {
-                pairList.Add(new KeyValuePair<int, double>(7, value)); //铜墙铁壁
+                pairList.Add(new KeyValuePair<int, double>(7, bonusChance)); //铜墙铁壁
             }
         }
 
@@ -2485,7 +2485,7 @@ public class Global : MonoBehaviour
             System.Console.WriteLine("奖品概率设置错误！");
             System.Console.WriteLine(sum);
             System.Console.ReadLine();
-            return num;
+            return baseKind;
         }
 
         System.Random rdm = new System.Random((int)DateTime.Now.Ticks & 0x0000FFFF);
