@@ -139,7 +139,7 @@ public class UITank : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject UIFlagmentLiebao;            //碎片不足弹框上面标识猎豹的
 
     public UnityEngine.GameObject UIFlagmengBuZu;               //碎片不足弹框
-    private int m = 0;
+    private int flagmentBuZuKind = 0;
 
     public UnityEngine.GameObject UIlibaoFeiji;
     public UnityEngine.GameObject UIZhanlibuzuBuyFeiji;
@@ -1828,7 +1828,7 @@ public class UITank : UnityEngine.MonoBehaviour
         }
         else
         {
-            m = 1;
+            flagmentBuZuKind = 1;
             UIFlagmengBuZu.SetActive(true);
             UIFlagmentLiebao.SetActive(false);
             UIFlagmentpengpengmao.SetActive(true);
@@ -1847,7 +1847,7 @@ public class UITank : UnityEngine.MonoBehaviour
         }
         else
         {
-            m = 2;
+            flagmentBuZuKind = 2;
             UIFlagmengBuZu.SetActive(true);
             UIFlagmentLiebao.SetActive(true);
             UIFlagmentpengpengmao.SetActive(false);
