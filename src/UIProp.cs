@@ -36,7 +36,7 @@ public class UIProp : MonoBehaviour
     public UILabel levelTask;
     public UILabel levelAbout;
     public UILabel wishLabel;
-    int temp = 0;
+    int wishRoll = 0;
 
     void Awake()
     {
@@ -300,48 +300,48 @@ public class UIProp : MonoBehaviour
             Global.Instance.GoldCount -= 300;
             Global.Instance.UpdateGoldShow = true;
 
-            temp = UnityEngine.Random.Range(0, 100);
-            if (temp < 20)
+            wishRoll = UnityEngine.Random.Range(0, 100);
+            if (wishRoll < 20)
             {
                 Global.Instance.WishGod = EnumData.Wish.ATK5.ToString();
             }
-            else if (temp < 35)
+            else if (wishRoll < 35)
             {
                 Global.Instance.WishGod = EnumData.Wish.ATK10.ToString();
             }
-            else if (temp < 45)
+            else if (wishRoll < 45)
             {
                 Global.Instance.WishGod = EnumData.Wish.ATK20.ToString();
             }
-            else if (temp < 65)
+            else if (wishRoll < 65)
             {
                 Global.Instance.WishGod = EnumData.Wish.Gold5.ToString();
             }
-            else if (temp < 80)
+            else if (wishRoll < 80)
             {
                 Global.Instance.WishGod = EnumData.Wish.Gold10.ToString();
             }
-            else if (temp < 90)
+            else if (wishRoll < 90)
             {
                 Global.Instance.WishGod = EnumData.Wish.Gold20.ToString();
             }
-            else if (temp < 93)
+            else if (wishRoll < 93)
             {
                 Global.Instance.WishGod = EnumData.Wish.GoldDouble.ToString();
             }
-            else if (temp < 96)
+            else if (wishRoll < 96)
             {
                 Global.Instance.WishGod = EnumData.Wish.ATK5.ToString();
             }
-            else if (temp < 97)
+            else if (wishRoll < 97)
             {
                 Global.Instance.WishGod = EnumData.Wish.TankHuanYing.ToString();
             }
-            else if (temp < 98)
+            else if (wishRoll < 98)
             {
                 Global.Instance.WishGod = EnumData.Wish.TankHeJin.ToString();
             }
-            else if (temp < 99)
+            else if (wishRoll < 99)
             {
                 Global.Instance.WishGod = EnumData.Wish.TankFeiJi.ToString();
             }
