@@ -78,11 +78,11 @@ public class UIProp : MonoBehaviour
 
         if ((Global.Instance.CurCheckedLevel + 1) % 15 != 0)
         {
-            levelAbout.text = "关卡" + ((int)((int)Global.Instance.CurCheckedLevel + 1)/15 + 1).ToString() + "-" + (((int)Global.Instance.CurCheckedLevel + 1)%15).ToString() + " " + LevelData.levelName[(int)Global.Instance.CurCheckedLevel];                                                       
+            levelAbout.text = "关卡" + ((Global.Instance.CurCheckedLevel + 1)/15 + 1).ToString() + "-" + ((Global.Instance.CurCheckedLevel + 1)%15).ToString() + " " + LevelData.levelName[Global.Instance.CurCheckedLevel];                                                       
         }
         else
         {
-            levelAbout.text = "关卡" + ((int)((int)Global.Instance.CurCheckedLevel + 1) / 15).ToString() + "-15" + " " + LevelData.levelName[(int)Global.Instance.CurCheckedLevel];                                   
+            levelAbout.text = "关卡" + ((Global.Instance.CurCheckedLevel + 1) / 15).ToString() + "-15" + " " + LevelData.levelName[Global.Instance.CurCheckedLevel];                                   
         }
     }
 
