@@ -352,7 +352,7 @@ public class UIProp : MonoBehaviour
 
             UpdateWishShow();
 
-            GameObject yyy = Instantiate(effect, wishLabel.transform.position, Quaternion.identity) as GameObject;
+            Instantiate(effect, wishLabel.transform.position, Quaternion.identity);
             AudioManager.Instance.Play(PrefabManager.Instance.audioUpgrade, transform.position, false).Play();
         }
         else
