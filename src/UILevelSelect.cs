@@ -57,7 +57,7 @@ public class UILevelSelect : MonoBehaviour
     /// only moving the marker.
     /// </summary>
     private bool IsSelectLevel;
-    private int temp;
+    private int unlockedLevel;
 
     private int tempTankIndex;
     public GameObject UILevel2;
@@ -286,12 +286,12 @@ public class UILevelSelect : MonoBehaviour
 
         // On opening, the marker always jumps to the highest unlocked stage, not to the last
         // checked one. RefreshShow keeps CurCheckedLevel instead.
-        temp = Global.Instance.UnLockLevel;
-        CheckedIco(temp);
+        unlockedLevel = Global.Instance.UnLockLevel;
+        CheckedIco(unlockedLevel);
 
         // When the highest unlocked stage was already the checked one, the first tap on it starts
         // the stage directly.
-        if (temp == Global.Instance.CurCheckedLevel)
+        if (unlockedLevel == Global.Instance.CurCheckedLevel)
         {
             IsSelectLevel = true;
         }
@@ -305,7 +305,7 @@ public class UILevelSelect : MonoBehaviour
         {
             // Tags and buttons with index <= UnLockLevel are open, so UnLockLevel is itself a
             // 0-based index that is playable.
-            if (i <= temp)
+            if (i <= unlockedLevel)
             {
                 NGUITools.SetActive(levelTag[i], true);
             }
@@ -317,7 +317,7 @@ public class UILevelSelect : MonoBehaviour
 
         for (int i = 0; i < levelButtons.Length; i++)
         {
-            if (i <= temp)
+            if (i <= unlockedLevel)
             {
                 // Every fifth stage (indexes 4, 9, 14, ...) uses the boss sprites.
                 if ((i + 1) % 5 == 0)
@@ -444,12 +444,12 @@ public class UILevelSelect : MonoBehaviour
     {
         tankName.text = Global.Instance.TankNameForCheck;
 
-        temp = Global.Instance.UnLockLevel;
+        unlockedLevel = Global.Instance.UnLockLevel;
         CheckedIco(Global.Instance.CurCheckedLevel);
 
         for (int i = 0; i < levelTag.Length; i++)
         {
-            if (i <= temp)
+            if (i <= unlockedLevel)
             {
                 NGUITools.SetActive(levelTag[i], true);
             }
@@ -461,7 +461,7 @@ public class UILevelSelect : MonoBehaviour
 
         for (int i = 0; i < levelButtons.Length; i++)
         {
-            if (i <= temp)
+            if (i <= unlockedLevel)
             {
                 if ((i + 1) % 5 == 0)
                 {
