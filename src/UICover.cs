@@ -16,7 +16,7 @@ public class UICover : MonoBehaviour
 	
 	public	UINotice	noticeGUI;
 	
-	private	float		temp;
+	private	float		blinkTimer;
 	
 	void Start()
 	{
@@ -62,10 +62,10 @@ public class UICover : MonoBehaviour
 	{
 		if ( startAnimation )
 		{
-			temp	+=	Time.deltaTime;
-			if ( temp > 0.5f )
+			blinkTimer	+=	Time.deltaTime;
+			if ( blinkTimer > 0.5f )
 			{
-				temp		=	0;
+				blinkTimer		=	0;
 				if ( startButtonBg.activeSelf )
 				{
 					startButtonBg.SetActive(false);
