@@ -27,7 +27,7 @@ public class UIMove : MonoBehaviour
     public GameObject UIliebaoLayer;
     public GameObject UIpengpengmao;
 
-    private int n = 0;
+    private int giftLayer = 0;
 
     void Awake()
     {
@@ -40,7 +40,7 @@ public class UIMove : MonoBehaviour
             return;
         }
 
-        n = 0;
+        giftLayer = 0;
 
         UIliebaoLayer.SetActive(false);
         // Turning the collider off and back on resets its touch state each time the selector is
@@ -228,7 +228,7 @@ public class UIMove : MonoBehaviour
                 levelName.text = "第1章 初露锋芒";
                 UIliebaoLayer.SetActive(false);
 
-                n = 1;
+                giftLayer = 1;
                 Invoke("LongTime", 0.2f);
                 break;
             case 1:
@@ -239,7 +239,7 @@ public class UIMove : MonoBehaviour
                 levelName.text = "第2章 冰天雪地";
                 //For LiPin chapter2
                 UIpengpengmao.SetActive(false);
-                n = 2;
+                giftLayer = 2;
                 Invoke("LongTime", 0.2f);
                 break;
             case 2:
@@ -250,7 +250,7 @@ public class UIMove : MonoBehaviour
 				levelName.text = "第3章 战场废墟";
                 //For LiPin chapter3
                 UIliebaoLayer.SetActive(false);
-                n = 0;
+                giftLayer = 0;
                 break;
             case 3:
                 point01.spriteName = "choose_1";
@@ -266,14 +266,14 @@ public class UIMove : MonoBehaviour
     void LongTime()
     {
 
-        // n selects which gift layer to show: 1 shows UIpengpengmao and 2 shows UIliebaoLayer.
+        // giftLayer selects the layer to show: 1 shows UIpengpengmao and 2 shows UIliebaoLayer.
         // OnEnable resets it to 0 before PointReset sets it again; page 2 sets 0, so a pending
         // call shows nothing there.
-        if (n == 1)
+        if (giftLayer == 1)
         {
             UIpengpengmao.SetActive(true);
         }
-        if (n == 2)
+        if (giftLayer == 2)
         {
             UIliebaoLayer.SetActive(true);
         }
