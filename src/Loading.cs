@@ -8,10 +8,10 @@ public class Loading : MonoBehaviour
     /// <summary>
     /// 控制文本闪烁；
     /// </summary>
-    int cout = 0;
+    int blinkStep = 0;
     void OnEnable()
     {
-        cout = 0;
+        blinkStep = 0;
         Cut();
     }
     void Update()
@@ -26,23 +26,23 @@ public class Loading : MonoBehaviour
     /// </summary>
     void Cut()
     {
-        switch (cout)
+        switch (blinkStep)
         {
             case 0:
                 loadLabel.text = "Loading.";
-                cout = 1;
+                blinkStep = 1;
                 break;
             case 1:
                 loadLabel.text = "Loading..";
-                cout = 2;
+                blinkStep = 2;
                 break;
             case 2:
                 loadLabel.text = "Loading...";
-                cout = 3;
+                blinkStep = 3;
                 break;
             case 3:
                 loadLabel.text = "Loading";
-                cout = 0;
+                blinkStep = 0;
                 break;
         }
     }
