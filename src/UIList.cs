@@ -36,7 +36,7 @@ public class UIList : MonoBehaviour {
 	public GameObject getButton;
 	public UILabel labelForGetbutton;
 
-	private JsonData tempData = new JsonData();
+	private JsonData ranks = new JsonData();
 
 	void Start () {
 	}
@@ -180,7 +180,7 @@ public class UIList : MonoBehaviour {
 		}else{
 			print(tListWww.text);
 			JsonData aData = JsonMapper.ToObject(tListWww.text);
-			tempData = aData["data"]["ranks"]; 
+			ranks = aData["data"]["ranks"]; 
 			ListInfoUpdate(aData);
 		}
 	}
@@ -407,25 +407,25 @@ public class UIList : MonoBehaviour {
 			}
 		}
 		tankInfo.SetActive (true);
-		int _tank = int.Parse(tempData[_index]["tank"].ToString());
+		int _tank = int.Parse(ranks[_index]["tank"].ToString());
 		switch (_tank) {
 		case 1:
-			TankInfo(EnumData.HeroTank.HuiXiong, int.Parse(tempData[_index]["level"].ToString()), 0);
+			TankInfo(EnumData.HeroTank.HuiXiong, int.Parse(ranks[_index]["level"].ToString()), 0);
 			break;
 		case 2:
-			TankInfo(EnumData.HeroTank.TianQi, int.Parse(tempData[_index]["level"].ToString()), 1);
+			TankInfo(EnumData.HeroTank.TianQi, int.Parse(ranks[_index]["level"].ToString()), 1);
 			break;
 		case 3:
-			TankInfo(EnumData.HeroTank.HuanYing, int.Parse(tempData[_index]["level"].ToString()), 2);
+			TankInfo(EnumData.HeroTank.HuanYing, int.Parse(ranks[_index]["level"].ToString()), 2);
 			break;
 		case 4:
-			TankInfo(EnumData.HeroTank.HeJin, int.Parse(tempData[_index]["level"].ToString()), 3);
+			TankInfo(EnumData.HeroTank.HeJin, int.Parse(ranks[_index]["level"].ToString()), 3);
 			break;
 		case 5:
-			TankInfo(EnumData.HeroTank.FeiJi, int.Parse(tempData[_index]["level"].ToString()), 4);
+			TankInfo(EnumData.HeroTank.FeiJi, int.Parse(ranks[_index]["level"].ToString()), 4);
 			break;
 		case 6:
-			TankInfo(EnumData.HeroTank.GangTieXia, int.Parse(tempData[_index]["level"].ToString()), 5);
+			TankInfo(EnumData.HeroTank.GangTieXia, int.Parse(ranks[_index]["level"].ToString()), 5);
 			break;
 		}
 	}
