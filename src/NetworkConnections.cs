@@ -185,8 +185,7 @@ public class NetworkConnections : MonoBehaviour
     public static System.DateTime GetDate(long seconds)
     {
         System.DateTime dt = new System.DateTime(1970, 1, 1);
-        System.DateTime time = dt.AddSeconds(seconds);
-        return time;
+        return dt.AddSeconds(seconds);
     }
 
     /// <summary>
