@@ -935,7 +935,7 @@ public class UILevelSelect : MonoBehaviour
     /// </summary>
     private void BtPengpengmiaoCallback(GameObject p_bt)
     {
-        Global.Instance.SetTankLevel(EnumData.HeroTank.TianQi, 1); ;
+        Global.Instance.SetTankLevel(EnumData.HeroTank.TianQi, 1);
         UITank.Instance.TankInfo(EnumData.HeroTank.TianQi);
         AudioManager.Instance.Play(PrefabManager.Instance.audioUpgrade, transform, false).Play();
 
@@ -946,7 +946,7 @@ public class UILevelSelect : MonoBehaviour
 
     private void BtHechengLieBaoCallBack(GameObject p_bt)
     {
-        Global.Instance.SetTankLevel(EnumData.HeroTank.HuanYing, 1); ;
+        Global.Instance.SetTankLevel(EnumData.HeroTank.HuanYing, 1);
         UITank.Instance.TankInfo(EnumData.HeroTank.HuanYing);
         AudioManager.Instance.Play(PrefabManager.Instance.audioUpgrade, transform, false).Play();
 
