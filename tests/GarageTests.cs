@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue 5 jobs 6-9 and 11-13: garage, upgrades, GangTieXia, prop screen, activeness, first-run guides, help.
+    // The garage, tank upgrades, GangTieXia, the prop screen, activeness rewards, the first-run guides and the help pages.
     public class GarageTests : GameTest
     {
         const string Tank = Ui + "Panel_Tank/", Line = Tank + "ObjUITankLine/", Prop = Ui + "Panel_Prop/";
