@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue 6: purchases through the Android bridge, unpaid as the billing stand-in ships and paid by the test's own call.
+    // Purchases through the Android bridge, unpaid as the billing stand-in ships and paid by the test's own call.
     public class BillingTests : GameTest
     {
         const string Item = Ui + "Panel_Shop/Container/Scroll View/ item ";
