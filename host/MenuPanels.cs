@@ -138,8 +138,8 @@ namespace Host
             Leave(select.right, new Vector3(600, 0, 0));
             SceneKit.At(panel + "/Container/Container_down/ButtonFreeDiamond");
             SceneKit.At(panel + "/Container/Container_right/ButtonTank");
-            select.levelButtons = new UISprite[45];
-            for (int i = 0; i < 45; i++)
+            select.levelButtons = new UISprite[Scenes.Levels];
+            for (int i = 0; i < Scenes.Levels; i++)
             {
                 int atlas = i / 15 + 1;
                 string number = (i + 1).ToString("00");
@@ -147,7 +147,7 @@ namespace Host
                 select.levelButtons[i] = button.AddComponent<UISprite>();
             }
             select.level = SceneKit.At(panel + "/Container/Container_left/GameObject/Leve_Panel").AddComponent<UIPanel>();
-            SceneKit.Fill(select, "levelTag", 45);
+            SceneKit.Fill(select, "levelTag", Scenes.Levels);
             // The build buttons sit on the blue (parts complete) state; the scene starts grey.
             select.btHechengPengpengmiao.transform.parent = select.UIhechenglanse.transform;
             select.Bthechengliebao.transform.parent = select.UIhechenglanseLiebao.transform;
