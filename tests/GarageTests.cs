@@ -128,28 +128,28 @@ namespace Game.Tests
             G.task01TankNumber = 30;
             G.task03LevelOverTimes = 1;
             Tap(Ui + "Panel_LevelSelect/Container/Container_down/ButtonActiveness");
-            string a = Ui + "Panel_Activeness/";
-            Assert.Equal("今日活跃达成 10/100", Text(a + "title"));
-            Assert.Equal("1/5", Text(a + "task01Times"));
-            Tap(a + "buttonLingQu");
+            string panel = Ui + "Panel_Activeness/";
+            Assert.Equal("今日活跃达成 10/100", Text(panel + "title"));
+            Assert.Equal("1/5", Text(panel + "task01Times"));
+            Tap(panel + "buttonLingQu");
             Assert.Equal(0, G.LingquBoundsLevel);
             G.task01TankNumber = 60;
             G.task03LevelOverTimes = 2;
-            Tap(a + "ButtonBack");
+            Tap(panel + "ButtonBack");
             Tap(Ui + "Panel_LevelSelect/Container/Container_down/ButtonActiveness");
-            Assert.Equal("今日活跃达成 20/100", Text(a + "title"));
-            Tap(a + "buttonLingQu");
+            Assert.Equal("今日活跃达成 20/100", Text(panel + "title"));
+            Tap(panel + "buttonLingQu");
             Tap(Ui + "Panel_ActivenessBounds/ButtonYes");
             Assert.Equal(new[] { 1, 300 }, new[] { G.LingquBoundsLevel, G.GoldCount });
-            Tap(a + "buttonLingQu");
+            Tap(panel + "buttonLingQu");
             Assert.Equal(1, G.LingquBoundsLevel);
             G.CurActiveness = 100;
-            Tap(a + "ButtonBack");
+            Tap(panel + "ButtonBack");
             Tap(Ui + "Panel_LevelSelect/Container/Container_down/ButtonActiveness");
             for (int i = 0; i < 4; i++)
-                Tap(a + "buttonLingQu");
+                Tap(panel + "buttonLingQu");
             Assert.Equal(new[] { 5, 800, 30, 40 }, new[] { G.LingquBoundsLevel, G.GoldCount, G.DiamondCount, G.LightingCount });
-            Assert.False(Shown(a + "buttonLingQu"));
+            Assert.False(Shown(panel + "buttonLingQu"));
             NoExceptions();
         }
 
