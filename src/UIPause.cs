@@ -13,42 +13,42 @@ public class UIPause : MonoBehaviour
 
         if ((Global.Instance.CurCheckedLevel + 1) % 15 != 0)
         {
-            levelAbout.text = "关卡" + ((int)((int)Global.Instance.CurCheckedLevel + 1) / 15 + 1).ToString() + "-" + (((int)Global.Instance.CurCheckedLevel + 1) % 15).ToString() + "\n" + LevelData.levelName[(int)Global.Instance.CurCheckedLevel];                                                         
+            levelAbout.text = "关卡" + ((Global.Instance.CurCheckedLevel + 1) / 15 + 1).ToString() + "-" + ((Global.Instance.CurCheckedLevel + 1) % 15).ToString() + "\n" + LevelData.levelName[Global.Instance.CurCheckedLevel];                                                         
         }
         else
         {
-            levelAbout.text = "关卡" + ((int)Global.Instance.CurCheckedLevel + 1) / 15 +"-15" +" " + LevelData.levelName[(int)Global.Instance.CurCheckedLevel];            
+            levelAbout.text = "关卡" + (Global.Instance.CurCheckedLevel + 1) / 15 +"-15" +" " + LevelData.levelName[Global.Instance.CurCheckedLevel];            
         }
 
 
-        if (Global.Instance.BoundKind((int)Global.Instance.CurCheckedLevel) == "金币")
+        if (Global.Instance.BoundKind(Global.Instance.CurCheckedLevel) == "金币")
         {
             boundIco.spriteName = "gold_small";
             boundIco.MakePixelPerfect();
         }
-        else if (Global.Instance.BoundKind((int)Global.Instance.CurCheckedLevel) == "钻石")
+        else if (Global.Instance.BoundKind(Global.Instance.CurCheckedLevel) == "钻石")
         {
             boundIco.spriteName = "diamond_small"; 
             boundIco.MakePixelPerfect();
         }
-        else if (Global.Instance.BoundKind((int)Global.Instance.CurCheckedLevel) == "铜墙铁壁")
+        else if (Global.Instance.BoundKind(Global.Instance.CurCheckedLevel) == "铜墙铁壁")
         {
             boundIco.spriteName = "tq"; 
             boundIco.MakePixelPerfect();
         }
-        else if (Global.Instance.BoundKind((int)Global.Instance.CurCheckedLevel) == "超级导弹")
+        else if (Global.Instance.BoundKind(Global.Instance.CurCheckedLevel) == "超级导弹")
         {
             boundIco.spriteName = "cjdd"; 
             boundIco.MakePixelPerfect();
         }
-        else if (Global.Instance.BoundKind((int)Global.Instance.CurCheckedLevel) == "轰炸机群")
+        else if (Global.Instance.BoundKind(Global.Instance.CurCheckedLevel) == "轰炸机群")
         {
             boundIco.spriteName = "hzj"; 
             boundIco.MakePixelPerfect();
         }
 
 
-        levelbounds.text = "x" + Global.Instance.BoundCount((int)Global.Instance.CurCheckedLevel).ToString();
+        levelbounds.text = "x" + Global.Instance.BoundCount(Global.Instance.CurCheckedLevel).ToString();
 
     }
 
