@@ -112,7 +112,7 @@ public class UIOver : MonoBehaviour
 
                 Invoke("RefreshData", 0.5f);
 
-               if (Global.Instance.MaxPassNumber((int)Global.Instance.CurCheckedLevel) <= Global.Instance.GetCurrentPassNumber(Global.Instance.CurCheckedLevel))
+               if (Global.Instance.MaxPassNumber(Global.Instance.CurCheckedLevel) <= Global.Instance.GetCurrentPassNumber(Global.Instance.CurCheckedLevel))
                 {
                     Global.Instance.LightingCount = Global.Instance.LightingCount - 2;
                 }
