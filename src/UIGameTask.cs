@@ -70,17 +70,17 @@ public class UIGameTask : MonoBehaviour
         boundAbout.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
     }
     private bool startFlare = false;
-    private float temp = 0;
+    private float flareTimer = 0;
     // Update is called once per frame
     void Update()
     {
         if (startFlare)
         {
-            temp += Time.deltaTime;
+            flareTimer += Time.deltaTime;
             // Once the start button is up, startBg blinks by toggling every 0.4 s.
-            if (temp > 0.4f)
+            if (flareTimer > 0.4f)
             {
-                temp = 0;
+                flareTimer = 0;
                 if (startBg.activeSelf)
                 {
                     startBg.SetActive(false);
