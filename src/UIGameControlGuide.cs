@@ -20,7 +20,7 @@ public class UIGameControlGuide : MonoBehaviour
     public UISprite npc01; public UILabel npc02;
     public UISprite time01; public UILabel time02;
 
-    private int bucout = 0;
+    private int clickCount = 0;
 
     void OnEnable()
     {
@@ -30,7 +30,7 @@ public class UIGameControlGuide : MonoBehaviour
         {
             return;
         }
-        bucout = 0;
+        clickCount = 0;
         moveGuide.SetActive(true);
         move01.depth = 100;
         move02.depth = 101;
@@ -55,8 +55,8 @@ public class UIGameControlGuide : MonoBehaviour
     void OnClickCallback()
     {
         // Counts clicks. Values past 6 match no branch, so any later clicks do nothing.
-        bucout++;
-        if (bucout == 1)
+        clickCount++;
+        if (clickCount == 1)
         {
             fireButtonGuide.SetActive(true);
             moveGuide.SetActive(false);
@@ -70,7 +70,7 @@ public class UIGameControlGuide : MonoBehaviour
             fire02.depth = 101;
             fire03.depth = 102;
         }
-        else if (bucout == 2)
+        else if (clickCount == 2)
         {
             hpGuide.SetActive(true);
             fireButtonGuide.SetActive(false);
@@ -80,7 +80,7 @@ public class UIGameControlGuide : MonoBehaviour
             hp01.depth = 100;
             hp02.depth = 101;
         }
-        else if (bucout == 3)
+        else if (clickCount == 3)
         {
             goldGuide.SetActive(true);
             hpGuide.SetActive(false);
@@ -89,7 +89,7 @@ public class UIGameControlGuide : MonoBehaviour
             gold01.depth = 100;
             gold02.depth = 101;
         }
-        else if (bucout == 4)
+        else if (clickCount == 4)
         {
             npcGuide.SetActive(true);
             goldGuide.SetActive(false);
@@ -98,7 +98,7 @@ public class UIGameControlGuide : MonoBehaviour
             npc01.depth = 100;
             npc02.depth = 101;
         }
-        else if (bucout == 5)
+        else if (clickCount == 5)
         {
             timeGuide.SetActive(true);
             npcGuide.SetActive(false);
@@ -107,7 +107,7 @@ public class UIGameControlGuide : MonoBehaviour
             time01.depth = 100;
             time02.depth = 101;
         }
-        else if (bucout == 6)
+        else if (clickCount == 6)
         {
             // The last click ends the tutorial. It unpauses play, hides the guide root and sets
             // Guide_Control so OnGameTaskCallback skips the tutorial from then on.
