@@ -148,11 +148,11 @@ public class UITrueCard : MonoBehaviour
 		/// <summary>
 		/// Lap counters. A value of 2 ends that card's movement.
 		/// </summary>
-		private int n1 = 0;
+		private int card01Laps = 0;
 
-		private int n2 = 0;
+		private int card02Laps = 0;
 
-		private int n3 = 0;
+		private int card03Laps = 0;
 
 		/// <summary>
 		/// Which card (1-3) was tapped last, so BuyCardFinsh can place the tier-3 prize over the
@@ -267,11 +267,11 @@ public class UITrueCard : MonoBehaviour
 			IsThirdCard03  = false;
 			IsThirdCard04  = false;
 			
-			 n1 = 0;
+			 card01Laps = 0;
 
-			 n2 = 0;
+			 card02Laps = 0;
 			 
-		     n3 = 0;
+		     card03Laps = 0;
 
 		// At most one tier may show a fragment while any fragment count is below its threshold. If
 		// tier 1 got index 5-8, tiers 2 and 3 are redrawn with weight 0. If only tier 2 did, tier
@@ -1269,14 +1269,14 @@ public class UITrueCard : MonoBehaviour
 					    btCard01.transform.position =   Card01Point.transform.position;
 					    if(btCard01.transform.position.x == Card01Point.position.x){
 					        IsFirstCard04 = true;
-						    n1++;
+						    card01Laps++;
 						    // Only card 1 opens taps. This assumes card 1 finishes its two laps no
 						    // earlier than the others.
-						    if(n1 == 2){
+						    if(card01Laps == 2){
 						        move1 = false;
 						        fanPai = true;
 						    }
-						    if(n1 == 1){
+						    if(card01Laps == 1){
 							    IsFirstCard01 = false;
 							    IsFirstCard02 = false;
 							    IsFirstCard03 = false;	
@@ -1325,11 +1325,11 @@ public class UITrueCard : MonoBehaviour
 					    btCard02.transform.position =   Card02Point.transform.position;
 					    if(btCard02.transform.position.x == Card02Point.position.x){
 					        IsSecondCard04 = true;
-						    n2++;
-						    if(n2 == 2){
+						    card02Laps++;
+						    if(card02Laps == 2){
 						        move2 = false;
 						    }
-						    if(n2 == 1){
+						    if(card02Laps == 1){
 							    IsSecondCard01 = false;
 							    IsSecondCard02 = false;
 							    IsSecondCard03 = false;	
@@ -1378,11 +1378,11 @@ public class UITrueCard : MonoBehaviour
 					    btCard03.transform.position =   Card03Point.transform.position;
 					    if(btCard03.transform.position.x == Card03Point.position.x){
 					        IsThirdCard04 = true;
-						    n3 ++;
-						    if(n3 == 2){
+						    card03Laps ++;
+						    if(card03Laps == 2){
 						       move3 = false;
 						    }
-						    if(n3 == 1){
+						    if(card03Laps == 1){
 							    IsThirdCard01 = false;
 							    IsThirdCard02 = false;
 							    IsThirdCard03 = false;	
