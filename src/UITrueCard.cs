@@ -311,9 +311,9 @@ public class UITrueCard : MonoBehaviour
 		// this level's amounts.
 		UIGoldPrizePool ();
 		// The seed keeps only the low 16 bits of the tick count, so it lies in 0..65535.
-		// ro.Next(0,6) returns 0-5, so RandomKind gets one of six layouts.
-		System.Random ro=new System.Random((int)System.DateTime.Now.Ticks&0x0000ffff);
-			int n  = ro.Next(0,6);
+		// random.Next(0,6) returns 0-5, so RandomKind gets one of six layouts.
+		System.Random random=new System.Random((int)System.DateTime.Now.Ticks&0x0000ffff);
+			int layout  = random.Next(0,6);
 			
 		// Each tier shows only the object for its chosen index. Each prizePools array needs at
 		// least 9 entries, because indices reach 8.
@@ -321,7 +321,7 @@ public class UITrueCard : MonoBehaviour
 		prizePools02 [PrizePoolsNum02].SetActive(true);
 		prizePools03 [PrizePoolsNum03].SetActive(true);
 
-			RandomKind (n);
+			RandomKind (layout);
 		// The 1.5 s pause lets the player see the three prizes before they are hidden and the
 		// shuffle starts.
 		Invoke ("LayerLongTimeCard",1.5f);
@@ -1397,10 +1397,10 @@ public class UITrueCard : MonoBehaviour
 
 		 /// <summary>
 		 /// Lays out the three tier prizes over the three card points for the preview. Cases 0-5
-		 /// are all six orders, and p_t picks which tier shows over which card.
+		 /// are all six orders, and p_layout picks which tier shows over which card.
 		 /// </summary>
-		 void RandomKind(int p_t){
-			   switch (p_t) {	 
+		 void RandomKind(int p_layout){
+			   switch (p_layout) {	 
 			     case 0:
 			        prizePools01 [PrizePoolsNum01].transform.localPosition = FirstCardPoint.localPosition;
 			        prizePools02 [PrizePoolsNum02].transform.localPosition = SecondCardPoint.localPosition;
