@@ -158,7 +158,7 @@ public class UITrueCard : MonoBehaviour
 		/// Which card (1-3) was tapped last, so BuyCardFinsh can place the tier-3 prize over the
 		/// card the player picked.
 		/// </summary>
-		private int NPrinze;
+		private int pickedCard;
 
 		public static UITrueCard Instance{
 		get{
@@ -486,7 +486,7 @@ public class UITrueCard : MonoBehaviour
 		void BtCard01CallBack01(GameObject p_bt){
 			if (fanPai == false)
 				return;
-			NPrinze = 1;
+			pickedCard = 1;
 			Card01Time ++;
              // A card opens only on its first tap. Later taps just raise Card01Time and fall
              // through.
@@ -640,7 +640,7 @@ public class UITrueCard : MonoBehaviour
 		void BtCard02CallBack02(GameObject p_bt){
 			if (fanPai == false)
 				return;
-			NPrinze = 2;
+			pickedCard = 2;
 			Card02Time ++;
 			if(Card02Time == 1){
 				CardOfTime ++;
@@ -783,7 +783,7 @@ public class UITrueCard : MonoBehaviour
 		void BtCard03CallBack03(GameObject p_bt){
 			if (fanPai == false)
 				return;
-			NPrinze = 3;
+			pickedCard = 3;
 			Card03Time ++;
 			if(Card03Time == 1){
 				CardOfTime ++;
@@ -1112,22 +1112,22 @@ public class UITrueCard : MonoBehaviour
 
 		/// <summary>
 		/// Called from outside once the card purchase completes. It reveals the tier-3 prize over
-		/// the card recorded in NPrinze and grants it with the same tier-3 table.
+		/// the card recorded in pickedCard and grants it with the same tier-3 table.
 		/// </summary>
 		public void BuyCardFinsh(){
 			    btCard03.spriteName="Card_1";
 
-	        		if(NPrinze == 1){
+	        		if(pickedCard == 1){
 				        prizePools03 [PrizePoolsNum03].SetActive(true);
 				        prizePools03 [PrizePoolsNum03].transform.localPosition = FirstCardPoint.localPosition;
 							
 							UMMananger.Instance.ThirdCard();
-	        		}else if(NPrinze == 2){
+	        		}else if(pickedCard == 2){
 					    prizePools03 [PrizePoolsNum03].SetActive(true);
 					    prizePools03 [PrizePoolsNum03].transform.localPosition = SecondCardPoint.localPosition;
 							
 						UMMananger.Instance.ThirdCard();
-	        		}else if(NPrinze == 3){
+	        		}else if(pickedCard == 3){
 					    prizePools03 [PrizePoolsNum03].SetActive(true);
 					    prizePools03 [PrizePoolsNum03].transform.localPosition = thirdCardPoint.localPosition;
 							
