@@ -92,7 +92,7 @@ public class UITrueCard : MonoBehaviour
 		public double FlagmentValus03;
 
 		/// <summary>
-		/// Set from outside the shown code around Android.Instance.BuyCard. The third flip reveals
+		/// Set to 1 by Android.Instance.BuyCard when the card is paid for. The third flip reveals
 		/// its prize at once only when this is 1, otherwise the counters roll back. OnEnable resets
 		/// it to 0 each session.
 		/// </summary>
