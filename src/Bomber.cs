@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class Bomber : MonoBehaviour
 {
-    public new GameObject  bullet;
+    public GameObject  bullet;
     public GameObject  bombers;
     public  Transform[] bulletPoints;
 
