@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue 9's jobs: bosses, item keys, pickups, the tower, the emergency pack, the paid revive and the reward cards.
+    // The rest of the battle: bosses, item keys, pickups, the tower, the emergency pack, the paid revive and the reward cards.
     public class BattleExtrasTests : GameTest
     {
         const string Keys = Ui + "Panel_GameMenu/";
