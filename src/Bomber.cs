@@ -15,9 +15,9 @@ public class Bomber : MonoBehaviour
 
     private List<GameObject> bulletLib=new List<GameObject>();
 
-    private float timer = 0;
+    private float wavesDropped = 0;
 
-    int maxk=7; int minK=-7;
+    int maxX=7; int minX=-7;
 
     // Use this for initialization
     void Awake()
@@ -80,63 +80,63 @@ public class Bomber : MonoBehaviour
              // Each wave fires once, when the bomber passes its z mark (-13, -7, 0, 7, 13) and the
              // step counter is at the matching value; the counter then moves on so that wave
              // cannot fire again.
-             if (bombers.transform.position.z > -13 && timer == 0)
+             if (bombers.transform.position.z > -13 && wavesDropped == 0)
              {
                  // Random.Range with integers excludes the upper bound, so each bomb lands on a
                  // whole-number x from -7 to 6.
-                 bulletLib[0].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
-                 bulletLib[1].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
-                 bulletLib[2].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
+                 bulletLib[0].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
+                 bulletLib[1].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
+                 bulletLib[2].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
 
                  bulletLib[0].SetActive(true);
                  bulletLib[1].SetActive(true);
                  bulletLib[2].SetActive(true);
 
-                 timer = 1;
+                 wavesDropped = 1;
              }
-             else if (bombers.transform.position.z > -7 && timer == 1)
+             else if (bombers.transform.position.z > -7 && wavesDropped == 1)
              {
-                 bulletLib[3].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
-                 bulletLib[4].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
-                 bulletLib[5].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
+                 bulletLib[3].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
+                 bulletLib[4].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
+                 bulletLib[5].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
 
                  bulletLib[3].SetActive(true);
                  bulletLib[4].SetActive(true);
                  bulletLib[5].SetActive(true);
-                 timer = 2;
+                 wavesDropped = 2;
              }
-             else if (bombers.transform.position.z > 0 && timer == 2)
+             else if (bombers.transform.position.z > 0 && wavesDropped == 2)
              {
-                 bulletLib[6].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
-                 bulletLib[7].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
-                 bulletLib[8].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
+                 bulletLib[6].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
+                 bulletLib[7].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
+                 bulletLib[8].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
 
                  bulletLib[6].SetActive(true);
                  bulletLib[7].SetActive(true);
                  bulletLib[8].SetActive(true);
-                 timer = 3;
+                 wavesDropped = 3;
              }
-             else if (bombers.transform.position.z > 7 && timer == 3)
+             else if (bombers.transform.position.z > 7 && wavesDropped == 3)
              {
-                 bulletLib[9].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
-                 bulletLib[10].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
-                 bulletLib[11].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
+                 bulletLib[9].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
+                 bulletLib[10].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
+                 bulletLib[11].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
 
                  bulletLib[9].SetActive(true);
                  bulletLib[10].SetActive(true);
                  bulletLib[11].SetActive(true);
-                 timer = 4;
+                 wavesDropped = 4;
              }
-             else if (bombers.transform.position.z > 13 && timer == 4)
+             else if (bombers.transform.position.z > 13 && wavesDropped == 4)
              {
-                 bulletLib[12].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
-                 bulletLib[13].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
-                 bulletLib[14].transform.position = new Vector3(Random.Range(minK, maxk), 9.5f, bombers.transform.position.z);
+                 bulletLib[12].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
+                 bulletLib[13].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
+                 bulletLib[14].transform.position = new Vector3(Random.Range(minX, maxX), 9.5f, bombers.transform.position.z);
 
                  bulletLib[12].SetActive(true);
                  bulletLib[13].SetActive(true);
                  bulletLib[14].SetActive(true);
-                 timer = 5;
+                 wavesDropped = 5;
              }
         }
 	}
@@ -147,7 +147,7 @@ public class Bomber : MonoBehaviour
     void BombOver()
     {
         bomb = false;
-        timer = 0;
+        wavesDropped = 0;
         bombers.transform.position = new Vector3(0, 5, -20);
     }
 }
