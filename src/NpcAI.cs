@@ -147,8 +147,8 @@ public class NpcAI : MonoBehaviour
         }
         if (collider.CompareTag("GuangLingTaBullet"))
         {
-            GameObject dd = (GameObject)Instantiate(PrefabManager.Instance.guanglingTaEffect, myTransform.position, myTransform.rotation);
-            dd.transform.parent = myTransform;
+            GameObject healEffect = (GameObject)Instantiate(PrefabManager.Instance.guanglingTaEffect, myTransform.position, myTransform.rotation);
+            healEffect.transform.parent = myTransform;
             Hp += collider.gameObject.GetComponent<Tsuihikidan>().ATK;
 
             //不能加超过血量上限
