@@ -6,20 +6,19 @@ public class NpcHome : MonoBehaviour{
     public GameObject hpBar;
 
     private HpBar hpValue;
-    int temp = 0;
+    int dieEffectCount = 0;
     private int hp = 5;
 
     void Start() {
-        // This local hides the field temp, which counts death effects.
-        GameObject temp = (GameObject)Instantiate(hpBar, transform.position, Quaternion.identity);
-        temp.transform.localScale = new Vector3(0.006f, 0.006f, 0.006f);
-        hpValue = temp.GetComponent<HpBar>();
+        GameObject bar = (GameObject)Instantiate(hpBar, transform.position, Quaternion.identity);
+        bar.transform.localScale = new Vector3(0.006f, 0.006f, 0.006f);
+        hpValue = bar.GetComponent<HpBar>();
         hpValue.TankHeight = gameObject.collider.bounds.size.y;
         hpValue.Target = transform;
         hpValue.HpValue = Hp;
         hpValue.MaxHp = Hp;
         // The bar is parented to the base so it moves and is destroyed with it.
-        temp.transform.parent = this.transform;
+        bar.transform.parent = this.transform;
     }
 
     void OnTriggerEnter(Collider _other) {
@@ -56,9 +55,9 @@ public class NpcHome : MonoBehaviour{
     /// </summary>
     IEnumerator DieEffect() {
         while (true) {
-            if (temp >= 7) { break; }
-            temp++;
-            if (temp >= 7) {
+            if (dieEffectCount >= 7) { break; }
+            dieEffectCount++;
+            if (dieEffectCount >= 7) {
                 Destroy(gameObject);
             }
             Instantiate(effect, new Vector3(transform.position.x + Random.Range(-2f,2f), transform.position.y, transform.position.z + Random.Range(-2f, 2f)), Quaternion.identity);
