@@ -34,9 +34,9 @@ public class NpcManager : MonoBehaviour {
     private static int npcCurrentCount = 0;
     private static int npcTotalCount = 0;
 
-    private int tempId;
-    private int tempInitNum;
-    private int tempPointId;
+    private int npcIndex;
+    private int waveSize;
+    private int pointIndex;
 
     public static int NpcTotalCount
     {
@@ -171,10 +171,10 @@ public class NpcManager : MonoBehaviour {
                 // Clearing the flag makes this spawn happen once per signal.
                 Global.Instance.BossAppear = false;
                 // The spawn point is chosen among the entry points the last wave left unused.
-                tempPointId = Random.Range(0, points.Count);
-                GameObject temp = (GameObject)Instantiate(PrefabManager.Instance.boss02, initPoint[points[tempPointId]].position, Quaternion.identity);
-                temp.GetComponent<NpcBossAI>().SetAIData();
-                GameObject feature = (GameObject)Instantiate(PrefabManager.Instance.FeatureGameObject, temp.transform.position, temp.transform.rotation);
+                pointIndex = Random.Range(0, points.Count);
+                GameObject boss = (GameObject)Instantiate(PrefabManager.Instance.boss02, initPoint[points[pointIndex]].position, Quaternion.identity);
+                boss.GetComponent<NpcBossAI>().SetAIData();
+                GameObject feature = (GameObject)Instantiate(PrefabManager.Instance.FeatureGameObject, boss.transform.position, boss.transform.rotation);
                 feature.GetComponent<FeatureTimer>().SetTime(2f);
                 Global.Instance.Feature = feature;
             }
@@ -219,27 +219,27 @@ public class NpcManager : MonoBehaviour {
         {
             // The integer Range excludes its maximum, so the wave is 1 or 2 tanks here and 2 or 3
             // otherwise.
-            tempInitNum = Random.Range(1, 3); //boombers
+            waveSize = Random.Range(1, 3); //boombers
         }
         else {
-                tempInitNum = Random.Range(2, 4); 
+                waveSize = Random.Range(2, 4); 
         }
 
-        for (int i = 0; i < tempInitNum; i++) {
+        for (int i = 0; i < waveSize; i++) {
             if (NpcCurrentCount >= npcTop) {
                 break;
             }
             if (npcLib.Count > 0) {
-                tempPointId = Random.Range(0, points.Count);
-                tempId = Random.Range(0, npcLib.Count);
+                pointIndex = Random.Range(0, points.Count);
+                npcIndex = Random.Range(0, npcLib.Count);
                 // If the random pick is null or already active, that slot of the wave is skipped
                 // without retrying.
-                if (npcLib[tempId] != null && !npcLib[tempId].activeSelf) {
-                    npcLib[tempId].transform.position = initPoint[points[tempPointId]].position;
-                    points.RemoveAt(tempPointId);
-                    npcLib[tempId].SetActive(true);
+                if (npcLib[npcIndex] != null && !npcLib[npcIndex].activeSelf) {
+                    npcLib[npcIndex].transform.position = initPoint[points[pointIndex]].position;
+                    points.RemoveAt(pointIndex);
+                    npcLib[npcIndex].SetActive(true);
                     // The tank leaves the pool once released, so it can never be released twice.
-                    npcLib.RemoveAt(tempId);
+                    npcLib.RemoveAt(npcIndex);
                     NpcCurrentCount++;
                 }
             }
@@ -261,12 +261,12 @@ public class NpcManager : MonoBehaviour {
                     {
                         PrefabManager.Instance.warning.SetActive(true);
 
-                        tempPointId = Random.Range(0, points.Count);
-                        GameObject temp= (GameObject)Instantiate(AI, initPoint[points[tempPointId]].position, Quaternion.identity);
-                        SetTankSkin(NpcTank.BossXiao, temp.transform);
-                        temp.GetComponent<NpcAI>().SetAIData(EnumData.NpcAI.NpcXiaoBoss, NpcTank.BossXiao);
+                        pointIndex = Random.Range(0, points.Count);
+                        GameObject boss= (GameObject)Instantiate(AI, initPoint[points[pointIndex]].position, Quaternion.identity);
+                        SetTankSkin(NpcTank.BossXiao, boss.transform);
+                        boss.GetComponent<NpcAI>().SetAIData(EnumData.NpcAI.NpcXiaoBoss, NpcTank.BossXiao);
                         NpcCurrentCount++;
-                        GameObject feature = (GameObject)Instantiate(PrefabManager.Instance.FeatureGameObject, temp.transform.position, temp.transform.rotation);
+                        GameObject feature = (GameObject)Instantiate(PrefabManager.Instance.FeatureGameObject, boss.transform.position, boss.transform.rotation);
                         feature.GetComponent<FeatureTimer>().SetTime(2f);
                         Global.Instance.Feature = feature;
                     }
@@ -289,11 +289,11 @@ public class NpcManager : MonoBehaviour {
     /// </summary>
     private void InitTanks(int _count, EnumData.NpcTank _kind, EnumData.NpcAI _npcAI) {
         for (int i = 0; i < _count; i++) {
-            GameObject temp= (GameObject)Instantiate(AI, Vector3.zero, Quaternion.identity);
-            SetTankSkin(_kind, temp.transform);
-            temp.GetComponent<NpcAI>().SetAIData(_npcAI, _kind);
-            npcLib.Add(temp);
-            temp.SetActive(false);
+            GameObject tank= (GameObject)Instantiate(AI, Vector3.zero, Quaternion.identity);
+            SetTankSkin(_kind, tank.transform);
+            tank.GetComponent<NpcAI>().SetAIData(_npcAI, _kind);
+            npcLib.Add(tank);
+            tank.SetActive(false);
         }
     }
 }
