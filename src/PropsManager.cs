@@ -121,16 +121,16 @@ public class PropsManager : MonoBehaviour {
                 TieQiaoTimer = 0f;
 
                 //杀死基地附近的Npc坦克
-                GameObject[] obj = GameObject.FindGameObjectsWithTag(EnumData.MyTag.Npc.ToString());
-                for (int i = 0; i < obj.Length; i++)
+                GameObject[] npcs = GameObject.FindGameObjectsWithTag(EnumData.MyTag.Npc.ToString());
+                for (int i = 0; i < npcs.Length; i++)
                 {
-                    if (obj[i].GetComponent<NpcAI>())
+                    if (npcs[i].GetComponent<NpcAI>())
                     {
-                        if (Vector3.Distance(obj[i].transform.position, Home.Instance.transform.position) <= 4f)
+                        if (Vector3.Distance(npcs[i].transform.position, Home.Instance.transform.position) <= 4f)
                         {
-                            if (!obj[i].GetComponent<NpcAI>().IsBoss)
+                            if (!npcs[i].GetComponent<NpcAI>().IsBoss)
                             {
-                                obj[i].GetComponent<NpcAI>().Hp = 0;
+                                npcs[i].GetComponent<NpcAI>().Hp = 0;
                             }
                         }
                     }
@@ -186,37 +186,37 @@ public class PropsManager : MonoBehaviour {
 
                 Global.Instance.BomberBoss = true;
 
-                GameObject[] obj = GameObject.FindGameObjectsWithTag(EnumData.MyTag.Npc.ToString());
-                for (int i = 0; i < obj.Length; i++)
+                GameObject[] npcs = GameObject.FindGameObjectsWithTag(EnumData.MyTag.Npc.ToString());
+                for (int i = 0; i < npcs.Length; i++)
                 {
-                    if (obj[i].GetComponent<NpcAI>())
+                    if (npcs[i].GetComponent<NpcAI>())
                     {
-                        if (!obj[i].GetComponent<NpcAI>().IsBoss)
+                        if (!npcs[i].GetComponent<NpcAI>().IsBoss)
                         {
-                            obj[i].GetComponent<NpcAI>().Hp = 0;
+                            npcs[i].GetComponent<NpcAI>().Hp = 0;
                         }
                         else
                         {
-                            obj[i].GetComponent<NpcAI>().Hp -= obj[i].GetComponent<NpcAI>().MaxHp * 0.2f; 
+                            npcs[i].GetComponent<NpcAI>().Hp -= npcs[i].GetComponent<NpcAI>().MaxHp * 0.2f; 
                         }
                     }
                 }
 
-                GameObject[] obj2 = GameObject.FindGameObjectsWithTag(EnumData.MyTag.diaobao.ToString());
-                for (int i = 0; i < obj2.Length; i++)
+                GameObject[] diaoBaos = GameObject.FindGameObjectsWithTag(EnumData.MyTag.diaobao.ToString());
+                for (int i = 0; i < diaoBaos.Length; i++)
                 {
-                    if (obj2[i].GetComponent<DiaoBao>())
+                    if (diaoBaos[i].GetComponent<DiaoBao>())
                     {
-                        obj2[i].GetComponent<DiaoBao>().HP -= TankData.Instance.DiaoBaoHP * 0.5f;
+                        diaoBaos[i].GetComponent<DiaoBao>().HP -= TankData.Instance.DiaoBaoHP * 0.5f;
                     }
                 }
 
-                GameObject[] obj3 = GameObject.FindGameObjectsWithTag(EnumData.MyTag.guanglingta.ToString());
-                for (int i = 0; i < obj3.Length; i++)
+                GameObject[] guangLingTas = GameObject.FindGameObjectsWithTag(EnumData.MyTag.guanglingta.ToString());
+                for (int i = 0; i < guangLingTas.Length; i++)
                 {
-                    if (obj3[i].GetComponent<GuangLingTaHP>())
+                    if (guangLingTas[i].GetComponent<GuangLingTaHP>())
                     {
-                        obj3[i].GetComponent<GuangLingTaHP>().HP -= TankData.Instance.GuangLingTaHP * 0.5f;
+                        guangLingTas[i].GetComponent<GuangLingTaHP>().HP -= TankData.Instance.GuangLingTaHP * 0.5f;
                     }
                 }
                 Global.Instance.GamePause = false;
