@@ -18,7 +18,7 @@ public class CameraManager : MonoBehaviour
     Vector3 direction = Vector3.zero;
     Matrix4x4 originalProjection;
     bool shake;
-    float tm;
+    float shakeTime;
 
     private static CameraManager instance;
     Quaternion cameraAngel01;
@@ -44,7 +44,7 @@ public class CameraManager : MonoBehaviour
         // offsets never build up from frame to frame.
         originalProjection = Camera.main.camera.projectionMatrix;
         shake = false;
-        tm = 0;
+        shakeTime = 0;
     }
 	
 	// Update is called once per frame
@@ -75,16 +75,16 @@ public class CameraManager : MonoBehaviour
         }
         if (shake)
         {
-            tm = tm + Time.deltaTime;
+            shakeTime = shakeTime + Time.deltaTime;
             Matrix4x4 mat = originalProjection;
             // Shifting m02 moves the image sideways; the shake stops after just over 0.05 seconds
             // of frames, when the projection is reset.
             mat.m02 += Mathf.Sin(Time.deltaTime * 5) * 0.1f;
             Camera.main.camera.projectionMatrix = mat;
-            if (tm > 0.05f)
+            if (shakeTime > 0.05f)
             {
                 shake = false;
-                tm = 0;
+                shakeTime = 0;
                 Camera.main.camera.ResetProjectionMatrix();
             }          
         }          
@@ -215,9 +215,9 @@ public class CameraManager : MonoBehaviour
         targetMove = true;
     }
 
-    public void ShowMove(Transform _tarGet)
+    public void ShowMove(Transform _target)
     {
-        target = _tarGet;
+        target = _target;
         // The intro pan always starts from z 5.5 and moves backward.
         myTransform.position = new Vector3(0, 0, 5.5F);
         direction = Vector3.back;//下
