@@ -7,7 +7,7 @@ public class ControlKeys : MonoBehaviour {
 
     public EnumData.ControlKeys key;
     float fireTimer = 0;
-    bool fire = false;
+    bool reloading = false;
     bool openFire = false;
     
 
@@ -30,11 +30,11 @@ public class ControlKeys : MonoBehaviour {
                 openFire = false;
             return;
         }
-        // fire blocks further shots until FireForCheck seconds have passed, which sets the rate of
+        // reloading blocks further shots until FireForCheck seconds have passed, which sets the rate of
         // fire while the button is held.
-        if (openFire && !fire)
+        if (openFire && !reloading)
         {
-            fire = true;
+            reloading = true;
 
             // Picks the OpenFire mode from the hero's heading: true within 30 degrees of a
             // diagonal (45, 135, 225, 315), false otherwise.
@@ -50,12 +50,12 @@ public class ControlKeys : MonoBehaviour {
                 Hero.Instance.OpenFire(false);
             }
         }
-        if (fire)
+        if (reloading)
         {
             fireTimer += Time.deltaTime;
             if (fireTimer >= Global.Instance.FireForCheck)
             {
-                fire = false;
+                reloading = false;
                 fireTimer = 0;
             }
         }
