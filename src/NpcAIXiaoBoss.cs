@@ -9,7 +9,7 @@ using System.Collections;
 public class NpcAIXiaoBoss : MonoBehaviour
 {	
 	float cdTimeAI = 10f;
-	float cdFrieTempForWall;
+	float cdFireBeforeWall;
 	float cdFireNormal = 0.8f;
 	float cdFireKind02 = 0.1666f;
 	float cdFireKind03 = 0.1f;
@@ -81,16 +81,16 @@ public class NpcAIXiaoBoss : MonoBehaviour
 			// being overwritten by the wall rate on later frames.
 			if(cdFire != cdFireWall)
 			{
-				cdFrieTempForWall = cdFire;             
+				cdFireBeforeWall = cdFire;             
 				cdFire = cdFireWall;
 			}
 		} else
 		{
 			// Zero marks "nothing saved"; the restore only runs once after leaving the wall.
-			if(cdFrieTempForWall != 0)
+			if(cdFireBeforeWall != 0)
 			{
-				cdFire=cdFrieTempForWall;
-				cdFrieTempForWall = 0;
+				cdFire=cdFireBeforeWall;
+				cdFireBeforeWall = 0;
 			}
 		}
 	}
