@@ -1817,7 +1817,7 @@ public class UITank : UnityEngine.MonoBehaviour
     private void BtpengpengMaoCallBack(UnityEngine.GameObject p_bt)
     {
 
-        if (Global.Instance.GetCatClawFlagement == 8 && Global.Instance.GetCatCaononFlagement == 3)
+        if (Global.Instance.GetCatClawFlagement == Global.Instance.CatClawMaxNum && Global.Instance.GetCatCaononFlagement == Global.Instance.CatCaononMaxNum)
         {
             Global.Instance.SetTankLevel(EnumData.HeroTank.TianQi, 1);
 
@@ -1837,7 +1837,7 @@ public class UITank : UnityEngine.MonoBehaviour
 
     private void BtLieBaoCallBack(UnityEngine.GameObject p_bt)
     {
-        if (Global.Instance.GetLenpardMetalFlagmentNum == 8 && Global.Instance.GetLenpardCannonFlagmentNum == 3)
+        if (Global.Instance.GetLenpardMetalFlagmentNum == Global.Instance.GetLenpardMetalFlagmentMaxNum && Global.Instance.GetLenpardCannonFlagmentNum == Global.Instance.GetLenpardCannonFlagmentMaxNum)
         {
             Global.Instance.SetTankLevel(EnumData.HeroTank.HuanYing, 1);
             Instance.TankInfo(EnumData.HeroTank.HuanYing);

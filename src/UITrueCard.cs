@@ -203,7 +203,7 @@ public class UITrueCard : MonoBehaviour
 				// unweighted results are always used.
 				if (Global.Instance.CurCheckedLevel < 30) {
 						if (PrizePoolsNum01 == 5 || PrizePoolsNum02 == 5 || PrizePoolsNum03 == 5) {
-								if (Global.Instance.GetCatClawFlagement >= 8) {
+								if (Global.Instance.GetCatClawFlagement >= Global.Instance.CatClawMaxNum) {
 										PrizePoolsNum01 = FlagmentPrizePoolsNum01;
 										PrizePoolsNum02 = FlagmentPrizePoolsNum02;
 										PrizePoolsNum03 = FlagmentPrizePoolsNum03;
@@ -211,7 +211,7 @@ public class UITrueCard : MonoBehaviour
 						}
 
 						if (PrizePoolsNum01 == 6 || PrizePoolsNum02 == 6 || PrizePoolsNum03 == 6) {
-								if (Global.Instance.GetCatCaononFlagement >= 3) {
+								if (Global.Instance.GetCatCaononFlagement >= Global.Instance.CatCaononMaxNum) {
 										PrizePoolsNum01 = FlagmentPrizePoolsNum01;
 										PrizePoolsNum02 = FlagmentPrizePoolsNum02;
 										PrizePoolsNum03 = FlagmentPrizePoolsNum03;
@@ -219,7 +219,7 @@ public class UITrueCard : MonoBehaviour
 						}
 
 						if (PrizePoolsNum01 == 7 || PrizePoolsNum02 == 7 || PrizePoolsNum03 == 7) {
-								if (Global.Instance.GetLenpardMetalFlagmentNum >= 8) {
+								if (Global.Instance.GetLenpardMetalFlagmentNum >= Global.Instance.GetLenpardMetalFlagmentMaxNum) {
 										PrizePoolsNum01 = FlagmentPrizePoolsNum01;
 										PrizePoolsNum02 = FlagmentPrizePoolsNum02;
 										PrizePoolsNum03 = FlagmentPrizePoolsNum03;
@@ -227,7 +227,7 @@ public class UITrueCard : MonoBehaviour
 						}
 
 						if (PrizePoolsNum01 == 8 || PrizePoolsNum02 == 8 || PrizePoolsNum03 == 8) {
-								if (Global.Instance.GetLenpardCannonFlagmentNum >= 3) {
+								if (Global.Instance.GetLenpardCannonFlagmentNum >= Global.Instance.GetLenpardCannonFlagmentMaxNum) {
 										PrizePoolsNum01 = FlagmentPrizePoolsNum01;
 										PrizePoolsNum02 = FlagmentPrizePoolsNum02;
 										PrizePoolsNum03 = FlagmentPrizePoolsNum03;
