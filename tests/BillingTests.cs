@@ -124,7 +124,7 @@ namespace Game.Tests
             Tap(Ui + "Panel_PropLiBao/buttonLingQu");
             Assert.True(G.Bombers == bombers + 20 && G.Cannons == cannons + 50 && G.BuyedTieQiao == tieQiao + 40 && G.XiongBaos == xiongBaos + 40);
             Assert.Equal(5000, G.GoldCount);
-            Assert.False(Shown(Ui + Item + "6/Buy"));
+            Assert.False(Shown(Item + "6/Buy"));
             Tap(Ui + "Panel_PropLiBaoOver/ButtonYes");
             Assert.True(!Shown(Ui + "Panel_PropLiBaoOver") && Time.timeScale == 1);
         }
