@@ -21,8 +21,8 @@ public class CameraManager : MonoBehaviour
     float shakeTime;
 
     private static CameraManager instance;
-    Quaternion cameraAngel01;
-    Quaternion cameraAngel02;
+    Quaternion cameraAngle01;
+    Quaternion cameraAngle02;
     Vector3 cameraPoint01;
     Vector3 cameraPoint02;
     GameObject hero;
@@ -30,8 +30,8 @@ public class CameraManager : MonoBehaviour
     {
         myTransform = transform;
         instance = this;
-        cameraAngel01 = Quaternion.Euler(new Vector3(80, 0, 0));
-        cameraAngel02 = Quaternion.Euler(new Vector3(67, 0, 0));
+        cameraAngle01 = Quaternion.Euler(new Vector3(80, 0, 0));
+        cameraAngle02 = Quaternion.Euler(new Vector3(67, 0, 0));
         cameraPoint01 = new Vector3(0, 20, 0);
         cameraPoint02 = new Vector3(0, 14, 0);
         Global.Instance.cameraAngle = EnumData.CameraAngle.angle01;
@@ -65,11 +65,11 @@ public class CameraManager : MonoBehaviour
                     // A factor of 0.5 each frame closes half of the remaining gap, so the rig
                     // approaches the preset quickly without a visible jump.
                     rotataTransform.localPosition = Vector3.Slerp(rotataTransform.localPosition, cameraPoint01, 0.5F);
-                    rotataTransform.localRotation = Quaternion.Slerp(rotataTransform.localRotation, cameraAngel01, 0.5f);
+                    rotataTransform.localRotation = Quaternion.Slerp(rotataTransform.localRotation, cameraAngle01, 0.5f);
                     break;
                 case EnumData.CameraAngle.angle02:
                     rotataTransform.localPosition = Vector3.Slerp(rotataTransform.localPosition, cameraPoint02, 0.5F);
-                    rotataTransform.localRotation = Quaternion.Slerp(rotataTransform.localRotation, cameraAngel02, 0.5f);
+                    rotataTransform.localRotation = Quaternion.Slerp(rotataTransform.localRotation, cameraAngle02, 0.5f);
                     break;
             }
         }
